@@ -1,0 +1,152 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Replays a recorded run as a ghost racer: physics is switched off and the jet ski is moved
+/// straight from stored frames timed against real time since the start.
+/// </summary>
+public class BotPlayer : GamePlayer
+{
+    ShadowPlayerData shadowData;
+    private float raceStartTime;
+    private int idx;
+    List<FrameData> parsedRaceFrames = new List<FrameData>();
+
+    public override void CreateAvatar(JetSkiInfo mJetInfoItem, RiderInfo mRiderInfoItem, Transform SpawnPoint)
+    {
+        base.CreateAvatar(mJetInfoItem, mRiderInfoItem, SpawnPoint);
+
+        // The replay sets the transform directly, so the dynamics script is turned off here to
+        // stop it competing with the stored frames.
+        playerJetSki.GetComponent<JetSkiDynamics>().enabled = false;
+
+        parsedRaceFrames.Clear();
+
+        // SetShadowData must be called before this, since shadowData is read here; each saved
+        // frame is one JSON string.
+        foreach (string str in shadowData.savedFrames)
+        {
+            FrameData f = LitJson.JsonMapper.ToObject<FrameData>(str);
+            parsedRaceFrames.Add(f);
+        }
+    }
+
+    public override void PlayerStartInput()
+    {
+        playerJetSki.GetComponent<Boyansy3DBody>().enabled = false;
+        playerJetSki.gameObject.GetComponentInChildren<RiderBody>().enabled = true;
+
+        playerJetSki.rider.isBot = true;
+
+        // Kinematic so gravity and collisions don't push the ghost off the recorded path.
+        playerJetSki.GetComponent<Rigidbody>().isKinematic = true;
+
+        idx = 0;
+        // Real time is used, so pausing or scaling Time.timeScale does not slow the ghost down.
+        raceStartTime = Time.realtimeSinceStartup;
+
+        StartCoroutine(C_ReadData());
+    }
+
+    public void SetShadowData(ShadowPlayerData data)
+    {
+        SetPlayerName("Shadow - " + data.RiderID.ToString());
+        this.shadowData = data;
+
+        isBotPlayer = true;
+    }
+
+    /// <summary>
+    /// Runs after the last frame: physics comes back on and a forward push of 60 keeps the ghost
+    /// moving past the finish.
+    /// </summary>
+    public void OnReadEndedFinish()
+    {
+        playerJetSki.GetComponent<Collider>().enabled = true;
+        playerJetSki.gameObject.GetComponentInChildren<RiderBody>().enabled = true;
+
+        Rigidbody rb = playerJetSki.GetComponent<Rigidbody>();
+        rb.isKinematic = false;
+        rb.AddForce(playerJetSki.transform.forward * 60f, ForceMode.Acceleration);
+
+        playerJetSki.GetComponent<Boyansy3DBody>().enabled = true;
+
+        PlayerFinished(this);
+    }
+
+    FrameData GetNextFrame(FrameData _action, List<FrameData> _parsedRaceFrames)
+    {
+        // IndexOf compares by reference, so this only finds frames that came from
+        // parsedRaceFrames; the post-increment returns the same frame, not the one after it.
+        int idx = _parsedRaceFrames.IndexOf(_action);
+        if (idx < _parsedRaceFrames.Count)
+        {
+            return _parsedRaceFrames[idx++];
+        }
+
+        return null;
+    }
+
+    void PlayFrame(FrameData action, FrameData nextAction, float smooth)
+    {
+        Vector3 nextPos = new Vector3(action.posX, action.posY, action.posZ);
+        Vector3 nextRot = new Vector3(action.rotX, action.rotY, action.rotZ);
+        Vector3 cuPos = new Vector3(nextAction.posX, nextAction.posY, nextAction.posZ);
+        Vector3 cuRot = new Vector3(nextAction.rotX, nextAction.rotY, nextAction.rotZ);
+
+        // The x from the record is replaced by this racer's own spawn lane.
+        nextPos.x = parentSpawnPoint.position.x;
+        cuPos.x = parentSpawnPoint.position.x;
+
+        Quaternion nextRotEuler = Quaternion.Euler(nextRot);
+        Quaternion cuRotEuler = Quaternion.Euler(cuRot);
+
+        nextPos = playerJetSki.transform.position;
+        nextRotEuler = playerJetSki.transform.rotation;
+
+        // With smooth 0.02 each step covers 2% of the gap to the target position, so the ghost
+        // trails the recording slightly.
+        playerJetSki.transform.position = Vector3.Lerp(playerJetSki.transform.position, cuPos, smooth);
+        playerJetSki.transform.rotation = Quaternion.Slerp(playerJetSki.transform.rotation, cuRotEuler, 0.1f);
+
+    }
+
+    IEnumerator C_ReadData()
+    {
+        int cnt = 0;
+        
+        foreach (FrameData action in parsedRaceFrames)
+        {
+            // Waits frame by frame until replay time passes this frame's timestamp, for example a
+            // frame at 3.5 s plays once 3.5 s of real time have gone by.
+            while (action.timefromstart >= GetReplayTime())
+            {
+                yield return null;
+            }
+
+            FrameData nextAction = GetNextFrame(action, parsedRaceFrames);
+            
+                PlayFrame(action, nextAction, 0.02f);
+            
+            cnt++;
+        }
+
+        // Only reached when every frame has been played; ForceStopBotInput stops the coroutine
+        // before this point.
+        OnReadEndedFinish();
+
+    }
+
+    private float GetReplayTime()
+    {
+        return Time.realtimeSinceStartup - raceStartTime;
+    }
+
+    public void ForceStopBotInput()
+    {
+        Debug.Log("Forcing stop input");
+        StopAllCoroutines();
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// A serializable class with no fields.
+/// </summary>
+[System.Serializable]
+public class Codable
+{
+
+}

@@ -1,0 +1,186 @@
+using System;
+using UnityEngine;
+using System.Collections.Generic;
+using Freaky.Json;
+using Freaky.Json.Utils;
+using System.Linq;
+
+/// <summary>
+/// Static lookups over the DBase asset named "DB" in Resources.
+/// </summary>
+public static class DB{
+
+    public static List<DBItem> _items = new List<DBItem>();
+    
+    /// <summary>
+    /// Returns items of type T or a subclass, in database order, as a new list on each call.
+    /// </summary>
+    public static IEnumerable<T> GetDBItems<T>() where T : DBItem{
+
+        List<T> list = new List<T>();
+        foreach (DBItem item in DBase.GetDB().items)
+        {
+            var l = item as T;
+            if (l!=null)
+            {
+                list.Add(l);
+            }
+            else{
+                continue;
+            }
+
+        }
+        return list;
+
+    }
+
+    /// <summary>
+    /// Returns the first item whose name matches exactly, case-sensitive. Returns null when there
+    /// is no match.
+    /// </summary>
+    public static DBItem GetDBItem(string objname){
+        foreach (var item in DBase.GetDB().items)
+        {
+            if (item.name.Equals(objname)){
+                return item;
+            }
+            continue;
+        }
+        return null;
+    }
+
+    /// <summary>
+    /// Returns the same array when the source already is one; otherwise copies it.
+    /// </summary>
+    public static T[] ConvertToArray<T>(this IEnumerable<T> enumerable)
+    {
+        if (enumerable==null){
+            throw new ArgumentNullException("enumerable");
+        }
+
+        return enumerable as T[] ?? enumerable.ToArray();
+    }
+
+    public static void CreateDBItemsDB(){
+    }
+
+    public static DBItem Load<T>(string path) where T : DBItem {
+        return Resources.Load<T>(path) as DBItem;
+    }
+
+}
+
+[Serializable]
+public class DBItem : ScriptableObject{
+    public string Path;
+	public string Key = "Prefab";
+	
+    /// <summary>
+    /// Title and Description return keys built from the asset name, not text. For example, "Sword"
+    /// gives "Sword@Title".
+    /// </summary>
+    public string Title{
+        get{
+            return this.name+"@Title";
+        }
+    }
+
+    public string Description{
+        get{
+            return this.name+"@Description";
+        }
+    }
+
+	/// <summary>
+	/// Creates GameObject from the item.
+	/// </summary>
+	public GameObject Create(){
+		GameObject l = Create(Key, Vector3.zero, Quaternion.identity);
+		return l;
+    }
+
+    /// <summary>
+    /// Creates GameObject with Key="Prefab" and returns T component of this GameObject
+    /// </summary>
+    public T Create<T>(){
+        GameObject l = Create(Key, Vector3.zero, Quaternion.identity);
+        return l.GetComponent<T>();
+    }
+
+    /// <summary>
+    /// Creates GameObject with Key = "key" and returns T component of this GameObject
+    /// </summary>
+    public T Create<T>(string key){
+		GameObject l = Create(key, Vector3.zero, Quaternion.identity);
+        return l.GetComponent<T>();
+    }
+
+    /// <summary>
+    /// Loads Path@Key, leaving out the asset name, and does not instantiate it.
+    /// </summary>
+    public GameObject LoadResource(){
+		GameObject l = Resources.Load<GameObject>(Path + "@" + Key);
+        return l;
+    }
+
+    /// <summary>
+    /// Uses the same path rule as LevelDesignChunkInfo. Every clone also carries a GameItemResource
+    /// pointing back to this item, which is added when the prefab lacks one.
+    /// </summary>
+    public GameObject Create(string Key, Vector3 pos, Quaternion rot){
+		GameObject l = null;
+
+		if (Path == string.Empty || Path == string.Empty){
+			l = Resources.Load<GameObject>(name+"@"+Key);
+		}
+		else{
+			l = Resources.Load<GameObject>(Path+"/"+name+"@"+Key);
+		}
+	
+		if (l == null){
+			Debug.LogWarning("Prefab is missing for "+name);
+			return null;
+		}
+		
+		GameObject clone = GameObject.Instantiate(l,pos, rot) as GameObject;
+        if (clone.GetComponent<GameItemResource>() == null){
+            GameItemResource d = clone.AddComponent<GameItemResource>();
+            d.SetItem(this);
+        }
+        else{
+            GameItemResource d = clone.GetComponent<GameItemResource>();
+            d.SetItem(this);
+        }
+
+		return clone;
+	}
+
+	/// <summary>
+	/// Creates GameObject from the item.
+	/// </summary>
+	public GameObject Create(string Key){
+		return Create(Key, Vector3.zero, Quaternion.identity);
+	}
+	
+	public Texture LoadIcon(){
+        return Resources.Load<Texture>(name + "@Icon") as Texture2D;
+	}
+}
+
+/// <summary>
+/// The single database asset. items holds every DBItem the DB lookups can see.
+/// </summary>
+[Serializable]
+public class DBase : ScriptableObject{
+    [SerializeField]
+    public DBItem[] items;
+
+    public static DBase GetDB(){
+        return Resources.Load<DBase>("DB");
+
+    }
+
+    public void SyncDatabse(){
+
+    }
+}

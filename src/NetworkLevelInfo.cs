@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds no data or behaviour.
+/// </summary>
+public class NetworkLevelInfo : MonoBehaviour
+{
+
+    // Use this for initialization
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+}

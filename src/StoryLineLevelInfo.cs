@@ -1,0 +1,171 @@
+using UnityEngine;
+using System;
+using System.Collections.Generic;
+
+/// <summary>
+/// A story level found in DB by its scene name, which is expected as "pack@level"; the pack is the
+/// part before '@'.
+/// </summary>
+public class StoryLineLevelInfo : ILockable
+{
+    public bool WasRewarded
+    {
+        get
+        {
+            // Key "name@rewarded" is kept in PlayerPrefs, so the flag outlives sessions and is per
+            // level name.
+            var fieldName = string.Format("{0}@{1}", this.name, "rewarded");
+            var currentField = PlayerPrefs.GetInt(fieldName, 0);
+            return currentField > 0;
+        }
+        set
+        {
+            var fieldName = string.Format("{0}@{1}", this.name, "rewarded");
+            var intValue = 0;
+            if (value == true)
+            {
+                intValue = 1;
+            }
+
+            PlayerPrefs.SetInt(fieldName, intValue);
+        }
+    }
+
+    public int ID;
+    public StoryLineLevelInfo nextLevel;
+    public float raceTime;
+    public int maxPlayersOnLevel = 3;
+
+    public PriceResourceData jetDurabilityPerRide
+    {
+        get
+        {
+            return GetParentLevelPack().jetDurabilityPerRide;
+        }
+    }
+
+    /// <summary>
+    /// One slot is the player, the rest are bots: 3 players gives 2 bots.
+    /// </summary>
+    public int MaxBots
+    {
+        get { return this.maxPlayersOnLevel - 1; }
+    }
+
+    public static event Action<StoryLineLevelInfo, PriceResourceData, float> onIncefitionOfJetResource;
+    public static event Action onPlayLevelSucces;
+    public static event Action onPlayLevelFail;
+
+    public static StoryLineLevelPackInfo getParentLevelPack(StoryLineLevelInfo _level)
+    {
+        var packName = getLevelPackName(_level);
+        var packInDB = DB.GetDBItem(packName);
+        return packInDB as StoryLineLevelPackInfo;
+    }
+
+    public static string getLevelPackName(StoryLineLevelInfo level)
+    {
+        // Split always yields at least one part, so a name without '@' returns the whole name as
+        // the pack name.
+        var parts = level.name.Split('@');
+        var partsLength = parts.Length;
+
+        if (partsLength > 0)
+        {
+            return parts[0];
+        }
+
+        return String.Empty;
+    }
+
+    public StoryLineLevelPackInfo GetParentLevelPack()
+    {
+        var packName = getLevelPackName(this);
+        var packItem = DB.GetDBItem(packName);
+        return packItem as StoryLineLevelPackInfo;
+    }
+
+    /// <summary>
+    /// A pack with no durability resource never blocks a ride; otherwise a shortage raises
+    /// onIncefitionOfJetResource with the missing amount.
+    /// </summary>
+    bool canRide()
+    {
+        if (this.jetDurabilityPerRide.resource == null)
+        {
+            return true;
+        }
+
+        var result = this.jetDurabilityPerRide.resource.resourceAmount >= this.jetDurabilityPerRide.amount;
+
+        if (result == false)
+        {
+            // Example: cost 10 with 4 left gives a shortfall of 6.
+            var deltaComponent = this.jetDurabilityPerRide.amount - this.jetDurabilityPerRide.resource.resourceAmount;
+            Debug.Log("Jet Ski is too broken to ride this level - > subscibe event to buy jet Repair");
+            if (onIncefitionOfJetResource != null)
+            {
+                onIncefitionOfJetResource.Invoke(this, this.jetDurabilityPerRide, deltaComponent);
+            }
+        }
+
+        return result;
+    }
+
+
+
+    public void PlayLevel(bool skipCheck)
+    {
+        // Debug path: loads the scene directly, with no unlock, durability or cost check.
+        if (skipCheck == true)
+        {
+            Application.LoadLevel(this.name);
+        }
+        else
+        {
+            if (this.isUnlocked && this.canRide())
+            {
+                if (this.jetDurabilityPerRide.resource != null)
+                {
+                    // Durability is spent before the load starts, and the load is not held back by
+                    // the success or fail callbacks.
+                    jetDurabilityPerRide.resource.UseResource(jetDurabilityPerRide.amount, onPlayLevelSucces, onPlayLevelFail);
+                }
+
+
+                LevelLoaderModule.Instance.LoadLevel(this.name);
+            }
+        }
+
+    }
+
+    public PriceResourceData[] GetRewards()
+    {
+        var parentPack = this.GetParentLevelPack();
+        var manyLevels = parentPack.levels.Length;
+
+        var result = new List<PriceResourceData>();
+        foreach (var rewardEntity in parentPack.BasePlayerReward)
+        {
+            PriceResourceData newData;
+            newData.resource = rewardEntity.resource;
+            // Reward grows with the level's place in the pack: 300 over 3 levels gives 100, 200,
+            // 300 for IDs 1 to 3.
+            newData.amount = (rewardEntity.amount / manyLevels) * this.ID;
+            result.Add(newData);
+        }
+
+        return result.ToArray();
+    }
+
+    /// <summary>
+    /// Null when the loaded scene has no matching StoryLineLevelInfo in DB.
+    /// </summary>
+    public static StoryLineLevelInfo GetCurrentLevel()
+    {
+        var currentLevelName = Application.loadedLevelName;
+        var dbItem = DB.GetDBItem(currentLevelName);
+        var result = dbItem as StoryLineLevelInfo;
+        return result;
+    }
+}
