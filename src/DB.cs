@@ -1,8 +1,6 @@
 using System;
 using UnityEngine;
 using System.Collections.Generic;
-using Freaky.Json;
-using Freaky.Json.Utils;
 using System.Linq;
 
 /// <summary>

@@ -100,5 +100,15 @@ public class DebugCustomiationGUI : MonoBehaviour
         }
     }
 
+    void OnGUI()
+    {
+        if (currentMode == GameMenuMode.MainMenu)
+            DisplayMainMenu();
+        else if (currentMode == GameMenuMode.RiderCustomisation)
+            RiderCustomisationMenu();
+        else
+            JetCustomsationMenu();
+    }
+
 
 }

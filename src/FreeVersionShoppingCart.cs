@@ -1,4 +1,3 @@
-using Tapjoy;
 using UnityEngine;
 
 public class FreeVersionShoppingCart : MonoBehaviour

@@ -163,7 +163,7 @@ public class PlayerResourcesInfo : DBItem
     /// Fails when the balance would go below zero. The shortfall request is at least 1 unit, so
     /// asking for 5 with 3 left requests 2.
     /// </summary>
-    public virtual void UseResource(float amountToUse, Action onSuccesUse, Action onFailUse){
+    public virtual void UseResource(float amountToUse, Action onSuccesUse = null, Action onFailUse = null){
         if ((resourceAmount-amountToUse)<0){
 
 			if (amountToUse<1){

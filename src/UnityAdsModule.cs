@@ -48,6 +48,7 @@ public class UnityAdsModule : MonoBehaviour
 
     void Start()
     {
+        videoPlacement = TJPlacement.CreatePlacement(adsID);
         if (Tapjoy.IsConnected == true && this.videoPlacement != null)
         {
             this.videoPlacement.RequestContent();

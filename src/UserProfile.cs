@@ -374,6 +374,7 @@ public class UserProfile : MonoBehaviour
     void Awake()
     {
         IsReady = false;
+        instance = this;
     }
 
     void CreateOrLoad()

@@ -1,0 +1,5 @@
+public interface ICompletable
+{
+    bool IsCompleted();
+    void Complete();
+}

@@ -1,0 +1,8 @@
+using System;
+
+[Serializable]
+public struct PriceResourceData
+{
+    public PlayerResourcesInfo resource;
+    public float amount;
+}

@@ -1,0 +1,23 @@
+// Stand-in for UnityEngine.Color (engine value type): an RGBA float colour.
+namespace UnityEngine
+{
+    public struct Color
+    {
+        public float r, g, b, a;
+
+        public Color(float r, float g, float b, float a = 1f) { this.r = r; this.g = g; this.b = b; this.a = a; }
+
+        public static Color red { get { return new Color(1f, 0f, 0f); } }
+        public static Color green { get { return new Color(0f, 1f, 0f); } }
+        public static Color blue { get { return new Color(0f, 0f, 1f); } }
+        public static Color cyan { get { return new Color(0f, 1f, 1f); } }
+        public static Color magenta { get { return new Color(1f, 0f, 1f); } }
+        public static Color white { get { return new Color(1f, 1f, 1f); } }
+        public static Color black { get { return new Color(0f, 0f, 0f); } }
+
+        public static bool operator ==(Color x, Color y) { return x.r == y.r && x.g == y.g && x.b == y.b && x.a == y.a; }
+        public static bool operator !=(Color x, Color y) { return !(x == y); }
+
+        public override string ToString() { return string.Format("RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a); }
+    }
+}
