@@ -38,6 +38,8 @@ namespace UnityEngine
 
         public static void Reset(string prefsPath)
         {
+            // Like the end of a play session: live behaviours get OnDisable, so the game's static events drop them.
+            Array.ForEach(Behaviours(), Disable);
             foreach (var o in all.Concat(assets.Values).ToArray())
             {
                 var g = o as GameObject;
