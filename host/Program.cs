@@ -1,3 +1,4 @@
+// The start: does Unity's part for the game, loading scene 0 and playing a short session, printing each screen.
 using System;
 using System.IO;
 using System.Linq;
