@@ -3,19 +3,5 @@ using UnityEngine;
 
 public class UILabel : UIWidget
 {
-    [SerializeField]
-    string mText;
-
-    public string text
-    {
-        get { return mText; }
-        set
-        {
-            if (mText != value)
-            {
-                mText = value;
-                MarkAsChanged();
-            }
-        }
-    }
+    public string text;
 }

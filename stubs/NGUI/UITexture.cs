@@ -3,19 +3,5 @@ using UnityEngine;
 
 public class UITexture : UIWidget
 {
-    [SerializeField]
-    Texture mTexture;
-
-    public Texture mainTexture
-    {
-        get { return mTexture; }
-        set
-        {
-            if (mTexture != value)
-            {
-                mTexture = value;
-                MarkAsChanged();
-            }
-        }
-    }
+    public Texture mainTexture;
 }

@@ -21,7 +21,6 @@ namespace UnityEngine
             public void Dispose() { assetMode--; }
         }
 
-        public static event Action onReset;
         public static readonly List<string> OpenedUrls = new List<string>();
         internal static readonly List<Object> all = new List<Object>();
         internal static readonly Dictionary<string, Object> assets = new Dictionary<string, Object>();
@@ -74,7 +73,6 @@ namespace UnityEngine
                 var m = t.GetMethod("ResetStandIn", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
                 m?.Invoke(null, null);
             }
-            onReset?.Invoke();
         }
 
         public static void RegisterScene(string name, Action build) { scenes.Add(new KeyValuePair<string, Action>(name, build)); }
