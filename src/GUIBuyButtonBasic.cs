@@ -62,7 +62,7 @@ public class GUIBuyButtonBasic : MonoBehaviour
 
 
     // Use this for initialization
-    void Start()
+    void Awake()
     {
         rootButton.SetActive(false);
     }

@@ -25,7 +25,7 @@ public class GUIFinishedPlayerListItem : GUIListItem {
 
         Texture2D _avatarTexture = null;
         // Bots use their rider icon and localized title. The human player uses the Facebook name
-        // and avatar when that component exists, otherwise the profile name with no avatar.
+        // and avatar when that component exists and is signed in, otherwise the profile name with no avatar.
         if (gamePlayer.isBotPlayer)
         {
             _avatarTexture = gamePlayer.riderInfo.LoadIcon() as Texture2D;
@@ -35,7 +35,7 @@ public class GUIFinishedPlayerListItem : GUIListItem {
         else
         {
             FaceBookSocial facebook = FindObjectOfType<FaceBookSocial>();
-            if (facebook != null)
+            if (facebook != null && facebook.IsLoggedIn)
             {
                 _avatarTexture = facebook.avatar;
                 playerName.text = facebook.userName;

@@ -27,11 +27,11 @@ public class LevelChunkSet : ScriptableObject
             if (lastSelected.Equals(resultChunk))
             {
                 // Chooses again on a repeat; with only one chunk this recursion never stops.
-                // lastSelected is set only on the first pick.
                 resultChunk = GetRandomChunk();
             }
         }
 
+        lastSelected = resultChunk;
         return resultChunk;
 
     }

@@ -69,8 +69,7 @@ public class PlayerResourcesInfo : DBItem
     /// <summary>
     /// Once at least restoreOneUnitTime minutes have passed since lastTimeUsed, adds elapsed
     /// minutes divided by restoreOneUnitTime, fractions included, and restarts the clock. For
-    /// example, 25 minutes at 10 per unit adds 2.5. The total is clamped to maxValue on the next
-    /// call.
+    /// example, 25 minutes at 10 per unit adds 2.5. The total is capped at maxValue.
     /// </summary>
     public void checkForRestore(){
 		if (resourceAmount>= maxValue){
@@ -85,6 +84,9 @@ public class PlayerResourcesInfo : DBItem
         if (r>= restoreOneUnitTime){
             float tur = r/divider;
             resourceAmount += tur;
+            if (resourceAmount>maxValue){
+                resourceAmount = maxValue;
+            }
 			lastTimeUsed = DateTime.Now;
             if (onUse!=null){
                 onUse(this);

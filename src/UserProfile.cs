@@ -396,11 +396,11 @@ public class UserProfile : MonoBehaviour
 
     public void WriteWinOrLostStatistics(bool isPlayerWin)
     {
-        // Only memory is changed here; the count is stored at the next Save.
         if (isPlayerWin)
             GetPlayerData().racesWin++;
         else
             GetPlayerData().racesLost++;
+        Save();
     }
 
     void OnLocalPlayerWin(GamePlayer obj)

@@ -99,6 +99,7 @@ public class MenuAndProfileTests : GameTest
             Child(packs[1], "lockRoot").activeSelf, Child(packs[1], "fullVersionOnly").activeSelf });
 
         packs[1].SendMessage("G_Select");
+        Engine.Run(1);
         var buy = Frame.GetComponentInChildren<GUIBuyButtonBasic>();
         Assert.True(Child(buy, "rootButton").activeInHierarchy);
         Assert.Equal("20", Text(Child(buy, "rootButton").transform, "price"));
@@ -178,7 +179,8 @@ public class MenuAndProfileTests : GameTest
         fuel.lastTimeUsed = DateTime.Now.AddMinutes(-500);
         Engine.Run(3);
         Assert.Equal(100, fuel.resourceAmount);
-        Assert.Equal("100%", Text(view, "timerLabel"));
+        Assert.Equal(new[] { "100", "100%" }, new[] { Text(view, "amountLabel"), Text(view, "timerLabel") });
+        Assert.Equal("Fuel#100", Saved().playerResourcesAmount[1]);
 
         fuel.UseResource(25);
         Engine.Run(1);

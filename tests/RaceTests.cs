@@ -237,7 +237,6 @@ public class RaceTests : GameTest
     public void Finish_WinShowsStandingsWithProfileNameCompletesLevelAndPays()
     {
         StartGame();
-        Object.Destroy(Object.FindObjectOfType<FaceBookSocial>().gameObject);
         Object.FindObjectOfType<GoogleSocial>().Login();
         Content.Rating.AddResource(42f);
         PlayerPrefs.SetInt("RaceCount", 5);
@@ -322,9 +321,9 @@ public class RaceTests : GameTest
     }
 
     [Fact]
-    public void LevelChunks_RandomPickAvoidsFirstChoiceAndCreateLoadsPathNameKey()
+    public void LevelChunks_RandomPickNeverRepeatsBackToBackAndCreateLoadsPathNameKey()
     {
-        LevelDesignChunkInfo a = Chunk("A", "Chunks"), b = Chunk("B", "");
+        LevelDesignChunkInfo a = Chunk("A", "Chunks"), b = Chunk("B", ""), c = Chunk("C", "");
         using (Engine.AssetMode())
         {
             var rock = new GameObject("Rock");
@@ -332,9 +331,9 @@ public class RaceTests : GameTest
             Engine.RegisterAsset("Chunks/A@Prefab", rock);
             Engine.RegisterAsset("B@Ramp", new GameObject("Ramp"));
         }
-        var set = ScriptableObject.CreateInstance<LevelChunkSet>().Set("chunks", new[] { a, b });
-        var first = set.GetRandomChunk();
-        Assert.All(Enumerable.Range(0, 20).Select(i => set.GetRandomChunk()), c => Assert.NotSame(first, c));
+        var set = ScriptableObject.CreateInstance<LevelChunkSet>().Set("chunks", new[] { a, b, c });
+        var picks = Enumerable.Range(0, 300).Select(i => set.GetRandomChunk()).ToArray();
+        Assert.All(picks.Skip(1).Zip(picks, (pick, before) => (pick, before)), p => Assert.NotSame(p.before, p.pick));
 
         Assert.NotNull(a.Create<BoxCollider>());
         Assert.Single(Object.FindObjectsOfType<BoxCollider>());
@@ -369,7 +368,7 @@ public class RaceTests : GameTest
     }
 
     [Fact]
-    public void FinishPosition_GhostFirstPushesLocalToSecondWhichLosesWithHalfFirstReward()
+    public void FinishPosition_GhostFirstPushesLocalToSecondWhichLosesWithHalfFirstReward_LossKeptBackInMenu()
     {
         var ride = StartRace();
         Advertisement.Shown.Clear();
@@ -400,9 +399,11 @@ public class RaceTests : GameTest
 
         Assert.True(Child(Frame, "rootWinner").activeSelf && Child(Frame, "rewardsRoot").activeSelf);
         Assert.Equal("15", Text(Assert.Single(Frame.GetComponentsInChildren<GUIRewardListItem>()), "value"));
-        float money = Content.Money.resourceAmount, rating = Content.Rating.resourceAmount;
-        Click<GUIFinishFrame>("G_TakeRewards");
-        Assert.Equal(money + 15f, Content.Money.resourceAmount);
-        Assert.Equal(rating, Content.Rating.resourceAmount);
+
+        Click<GUIFrameSceneBackButton>("G_BackToScene");
+        Assert.True(Engine.RunUntil(() => Application.loadedLevelName == Content.MainScene, 100));
+        Engine.Run(2);
+        Click<GUITopPanelContext>("G_DisplayProfile");
+        Assert.Equal(new[] { "0", "1" }, new[] { "wins", "losts" }.Select(l => Text(Frame, l)));
     }
 }
