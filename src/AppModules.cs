@@ -60,8 +60,8 @@ public class AppModules : MonoBehaviour {
     }
 
     void Clear(){
-        foreach(Transform t in transform) {
-            DestroyImmediate(t.gameObject);
+        for (int i = transform.childCount - 1; i >= 0; i--) {
+            DestroyImmediate(transform.GetChild(i).gameObject);
         }
     }
 

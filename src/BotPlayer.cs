@@ -79,11 +79,11 @@ public class BotPlayer : GamePlayer
     FrameData GetNextFrame(FrameData _action, List<FrameData> _parsedRaceFrames)
     {
         // IndexOf compares by reference, so this only finds frames that came from
-        // parsedRaceFrames; the post-increment returns the same frame, not the one after it.
+        // parsedRaceFrames; the last frame is its own next frame.
         int idx = _parsedRaceFrames.IndexOf(_action);
         if (idx < _parsedRaceFrames.Count)
         {
-            return _parsedRaceFrames[idx++];
+            return _parsedRaceFrames[Mathf.Min(idx + 1, _parsedRaceFrames.Count - 1)];
         }
 
         return null;
@@ -103,11 +103,10 @@ public class BotPlayer : GamePlayer
         Quaternion nextRotEuler = Quaternion.Euler(nextRot);
         Quaternion cuRotEuler = Quaternion.Euler(cuRot);
 
-        nextPos = playerJetSki.transform.position;
-        nextRotEuler = playerJetSki.transform.rotation;
+        playerJetSki.transform.position = nextPos;
+        playerJetSki.transform.rotation = nextRotEuler;
 
-        // With smooth 0.02 each step covers 2% of the gap to the target position, so the ghost
-        // trails the recording slightly.
+        // The ghost stands on this frame, then moves 2% (smooth 0.02) of the way to the next one.
         playerJetSki.transform.position = Vector3.Lerp(playerJetSki.transform.position, cuPos, smooth);
         playerJetSki.transform.rotation = Quaternion.Slerp(playerJetSki.transform.rotation, cuRotEuler, 0.1f);
 

@@ -102,7 +102,7 @@ public class DBItem : ScriptableObject{
     /// </summary>
     public T Create<T>(){
         GameObject l = Create(Key, Vector3.zero, Quaternion.identity);
-        return l.GetComponent<T>();
+        return l == null ? default(T) : l.GetComponent<T>();
     }
 
     /// <summary>
@@ -110,7 +110,7 @@ public class DBItem : ScriptableObject{
     /// </summary>
     public T Create<T>(string key){
 		GameObject l = Create(key, Vector3.zero, Quaternion.identity);
-        return l.GetComponent<T>();
+        return l == null ? default(T) : l.GetComponent<T>();
     }
 
     /// <summary>

@@ -101,7 +101,7 @@ public class GUIFinishFrame : NGUIFrame
         {
             nextLevel.PlayLevel(false);
         }
-        GameAnalytics.NewDesignEvent("G_TakeRewards");
+        GameAnalytics.NewDesignEvent("G_NextLevel");
     }
 
     public void G_RestartLevel()

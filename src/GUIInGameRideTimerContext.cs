@@ -57,9 +57,8 @@ public class GUIInGameRideTimerContext : GUIContextFrame
 	
     public override void OnShow(object arg = null)
     {
-        // A new AudioSource is added on every show, so repeated shows stack components on this
-        // object.
-        _audio = gameObject.AddComponent<AudioSource>();
+        // The AudioSource is added on the first show and reused on later ones.
+        if (_audio == null) _audio = gameObject.AddComponent<AudioSource>();
         _audio.clip = tickSound;
         _audio.Stop();
 

@@ -47,8 +47,7 @@ public class GUILevelSelectionFrame : NGUIFrame
 			var lvls = obj.levels;
 			levelsRoot.SetActive(true);
 			_levelsList.ForceUpdate(lvls);
-            // Repositions the pack list, not the levels list just filled.
-            _levelPackList.Reposition();
+            _levelsList.Reposition();
 		}
 		else
 		{

@@ -57,7 +57,7 @@ public class GUILevelPackListItem : GUIListItem {
     void OnLocalize()
     {
        
-        // Called by NGUI on a language change. It writes the title key itself into the label.
-        title.text = packInfo.Title;
+        // Called by NGUI on a language change. It writes the translated title into the label.
+        title.text = Localization.Localize(packInfo.Title);
     }
 }

@@ -28,12 +28,12 @@ public class GUIRiderCustomizationListItem : GUIListItem
         // The title is localized here, unlike in the jet ski item.
         title.text = Localization.Localize(riderInfo.Title);
 
-        // Free riders show no price. The price icon is only ever hidden here, so a reused item
-        // stays without it.
+        // Free riders show no price and no price icon.
         if (riderInfo.price > 0)
         {
             price.text = riderInfo.price.ToString();
             price.MarkAsChanged();
+            price_icon.gameObject.SetActive(true);
             price_icon.mainTexture = riderInfo.PriceResource.LoadIcon();
         }
         else

@@ -26,8 +26,8 @@ public class GameModules : MonoBehaviour {
 	}
 
     void Clear(){
-        foreach(Transform t in transform) {
-            DestroyImmediate(t.gameObject);
+        for (int i = transform.childCount - 1; i >= 0; i--) {
+            DestroyImmediate(transform.GetChild(i).gameObject);
         }
     }
 

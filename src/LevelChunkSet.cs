@@ -24,9 +24,9 @@ public class LevelChunkSet : ScriptableObject
         else
         {
             //if result chunk equals to last selected , will be selected another chunk
-            if (lastSelected.Equals(resultChunk))
+            if (lastSelected.Equals(resultChunk) && chunks.Length > 1)
             {
-                // Chooses again on a repeat; with only one chunk this recursion never stops.
+                // Chooses again on a repeat; a single chunk is returned again.
                 resultChunk = GetRandomChunk();
             }
         }

@@ -15,13 +15,13 @@ public class LevelDesignChunkInfo : ScriptableObject
 
 	public T Create<T>(){
 		GameObject l = Create(Key, Vector3.zero, Quaternion.identity);
-		return l.GetComponent<T>();
+		return l == null ? default(T) : l.GetComponent<T>();
 	}
 
 	public T Create<T>(string key)
 	{
 		GameObject l = Create(key, Vector3.zero, Quaternion.identity);
-		return l.GetComponent<T>();
+		return l == null ? default(T) : l.GetComponent<T>();
 	}
 
 	/// <summary>

@@ -180,13 +180,18 @@ public class PlayerCustomisation : MonoBehaviour {
 
     /// <summary>
     /// An unbought, non-free selection is rolled back to the saved item, or to the default when
-    /// none is saved.
+    /// none is saved. With no UserProfile in the scene only the camera resets.
     /// </summary>
     public void FinishCustomize()
     {
         UserProfile prof = FindObjectOfType<UserProfile>();
 
         SetCameraToTransform(initialCameraPosition);
+
+        if (prof == null)
+        {
+            return;
+        }
 
         // A price of 0 counts as owned even when IsBought is false.
         if (currentJet != null && (currentJet.IsBought || currentJet.price == 0))

@@ -50,19 +50,21 @@ public class PlayerResourcesInfo : DBItem
 
     public void ForceCallNoResourceEvent(){
         if (IsRealCurrency){
-            onNoRealCurrency();
+            if (onNoRealCurrency!=null){
+                onNoRealCurrency();
+            }
             return;
         }
     }
 
     public float GetFullRestoreTime(){
         float f = maxValue-resourceAmount;
-        return lastTimeUsed.Minute+(restoreOneUnitTime/60f)*f;
+        return lastTimeUsed.Minute+restoreOneUnitTime*f;
     }
 
     public float unitsToRestore(DateTime t){
-        float f = (float)t.Minute-(float)lastTimeUsed.Minute;
-        f = f/(restoreOneUnitTime/60f);
+        float f = (float)t.Subtract(lastTimeUsed).TotalMinutes;
+        f = f/restoreOneUnitTime;
         return f;
     }
 
@@ -104,7 +106,9 @@ public class PlayerResourcesInfo : DBItem
 	}
 
 	public virtual void ForceUpdate(){
-		onUse(this);
+		if (onUse!=null){
+			onUse(this);
+		}
 	}
 	
     /// <summary>
@@ -155,10 +159,14 @@ public class PlayerResourcesInfo : DBItem
 	}
     public void CallCurrencyNeeded(int _amount){
         if (IsRealCurrency){
-            onNoRealCurrency();
+            if (onNoRealCurrency!=null){
+                onNoRealCurrency();
+            }
             return;
         }
-        onResourceNeeded(this, _amount-resourceAmount);
+        if (onResourceNeeded!=null){
+            onResourceNeeded(this, _amount-resourceAmount);
+        }
     }
 
     /// <summary>

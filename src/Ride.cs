@@ -99,7 +99,8 @@ public class Ride : MonoBehaviour
         else
         {
 
-            finishedPlayers.Add(obj);
+            if (!finishedPlayers.Contains(obj))
+                finishedPlayers.Add(obj);
 
         }
 
@@ -107,8 +108,7 @@ public class Ride : MonoBehaviour
         // that is 3 entries.
         playersCount = otherPlayers.Count + 1;
 
-        // This also fires again when OnNeedStopRace feeds already-listed players back in, because
-        // the list can grow past the count and the equality only holds once.
+        // A bot that already finished is not listed again when OnNeedStopRace feeds it back in.
         if (finishedPlayers.Count == playersCount)
         {
 
@@ -262,12 +262,12 @@ public class Ride : MonoBehaviour
         // Resource name is "<scene>@Shadow<i>", one recorded run per bot index.
         String shadowPlayerJsonResourceName = string.Format(Application.loadedLevelName + "@Shadow{0}", id);
 
-        if (shadowPlayerJsonResourceName == null)
+        TextAsset stringShadowPlayerData = Resources.Load(shadowPlayerJsonResourceName) as TextAsset;
+        if (stringShadowPlayerData == null)
         {
             UnityEngine.Debug.Log("No shadow data loaded!");
             return;
         }
-        TextAsset stringShadowPlayerData = Resources.Load(shadowPlayerJsonResourceName) as TextAsset;
 
         ShadowPlayerData shadowPlayerData = LitJson.JsonMapper.ToObject<ShadowPlayerData>(stringShadowPlayerData.text);
 
@@ -481,6 +481,7 @@ public class Ride : MonoBehaviour
         if (localPlayer != null)
         {
             Destroy(localPlayer.gameObject);
+            localPlayer = null;
         }
 
         // Cleared before players are created and again after, so nothing added during creation
@@ -527,7 +528,7 @@ public class Ride : MonoBehaviour
 		if (useDebugMessages)
 		{
 
-        GUILayout.BeginScrollView(sc);
+        sc = GUILayout.BeginScrollView(sc);
 
         foreach (string message in logs)
         {

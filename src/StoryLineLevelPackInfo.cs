@@ -77,9 +77,8 @@ public class StoryLineLevelPackInfo : PurchasebleItemInfo,ICompletable {
         get
         {
             var allStoryLevels = DB.GetDBItems<StoryLineLevelInfo>();
-            // Contains, not a prefix match, so a pack name inside another pack's name also pulls
-            // in those levels.
-            var currentLevelsPack = allStoryLevels.Where(l => l.name.Contains(this.name));
+            // Level names start with their pack's name and '@', as getLevelPackName reads them.
+            var currentLevelsPack = allStoryLevels.Where(l => l.name.StartsWith(this.name + "@"));
 
             int count = 1;
             foreach (var level in currentLevelsPack)

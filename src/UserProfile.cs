@@ -162,8 +162,8 @@ public class UserProfile : MonoBehaviour
 
         foreach (PlayerResourcesInfo info in defaultPlayerResources)
         {
-            pdata.playerResourcesAmount.Add(FormatItemForSave(info.name, info.resourceAmount.ToString()));
-            pdata.playerResourcesUsed.Add(FormatItemForSave(info.name, info.lastTimeUsed.ToString()));
+            pdata.playerResourcesAmount.Add(FormatItemForSave(info.name, info.resourceAmount.ToString(System.Globalization.CultureInfo.InvariantCulture)));
+            pdata.playerResourcesUsed.Add(FormatItemForSave(info.name, info.lastTimeUsed.ToString(System.Globalization.CultureInfo.InvariantCulture)));
         }
 
         pdata.isBought = new List<string>();
@@ -212,13 +212,12 @@ public class UserProfile : MonoBehaviour
 
     public void AddCompletedLevel(ILockable _item)
     {
-        // Entries are stored as "name#time", so comparing against the plain name never matches and
-        // a level completed again gets a new entry. info is null for any ILockable that is not a
-        // StoryLineLevelInfo.
+        // Entries are stored as "name#time", so a level completed again keeps its first entry. info
+        // is null for any ILockable that is not a StoryLineLevelInfo.
         StoryLineLevelInfo info = _item as StoryLineLevelInfo;
-        if (!localPlayerData.isCompleted.Contains(_item.name))
+        if (!localPlayerData.isCompleted.Any(it => it.Split('#')[0] == _item.name))
         {
-            localPlayerData.isCompleted.Add(FormatItemForSave(_item.name, info.raceTime.ToString()));
+            localPlayerData.isCompleted.Add(FormatItemForSave(_item.name, info.raceTime.ToString(System.Globalization.CultureInfo.InvariantCulture)));
             Save();
         }
     }
@@ -256,10 +255,10 @@ public class UserProfile : MonoBehaviour
             foreach (string resAmount in _plData.playerResourcesAmount)
             {
                 // Each entry needs one '#'; a name containing '#' or a value that does not parse
-                // throws. Parsing follows the current culture.
+                // throws. Values are written and parsed in the invariant culture.
                 var tmp = resAmount.Split('#');
                 var itemName = tmp[0];
-                var itemPropValue = float.Parse(tmp[1]);
+                var itemPropValue = float.Parse(tmp[1], System.Globalization.CultureInfo.InvariantCulture);
                 var item = DB.GetDBItem(itemName) as PlayerResourcesInfo;
                 if (item != null)
                     item.resourceAmount = itemPropValue;
@@ -269,7 +268,7 @@ public class UserProfile : MonoBehaviour
             {
                 var tmp = resUsedDate.Split('#');
                 var itemName = tmp[0];
-                var itemPropValue = System.DateTime.Parse(tmp[1]);
+                var itemPropValue = System.DateTime.Parse(tmp[1], System.Globalization.CultureInfo.InvariantCulture);
                 var item = DB.GetDBItem(itemName) as PlayerResourcesInfo;
                 if (item != null)
                     item.lastTimeUsed = itemPropValue;
@@ -279,7 +278,7 @@ public class UserProfile : MonoBehaviour
             {
                 var tmp = completedStoryLineLevelName.Split('#');
                 var itemName = tmp[0];
-                var itemPropValue = float.Parse(tmp[1]);
+                var itemPropValue = float.Parse(tmp[1], System.Globalization.CultureInfo.InvariantCulture);
                 var item = DB.GetDBItem(itemName) as StoryLineLevelInfo;
                 if (item != null)
                 {
@@ -329,10 +328,10 @@ public class UserProfile : MonoBehaviour
     /// </summary>
     void OnPlayerUsedResource(PlayerResourcesInfo obj)
     {
-        var itemToSave = FormatItemForSave(obj.name, obj.lastTimeUsed.ToString());
+        var itemToSave = FormatItemForSave(obj.name, obj.lastTimeUsed.ToString(System.Globalization.CultureInfo.InvariantCulture));
         int cnt = 0;
-        // Contains matches substrings, so a name found inside another name updates both entries.
-        localPlayerData.playerResourcesUsed.ForEach(it => { if (it.Contains(obj.name)) { cnt++; } });
+        // Entries are matched on the name before '#', so a name inside another name is not mixed up.
+        localPlayerData.playerResourcesUsed.ForEach(it => { if (it.StartsWith(obj.name + "#")) { cnt++; } });
 
         if (cnt == 0)
             localPlayerData.playerResourcesUsed.Add(itemToSave);
@@ -341,16 +340,16 @@ public class UserProfile : MonoBehaviour
             for (int i = 0; i < localPlayerData.playerResourcesUsed.Count; i++)
             {
                 string it = localPlayerData.playerResourcesUsed[i];
-                if (it.Contains(obj.name))
+                if (it.StartsWith(obj.name + "#"))
                 {
                     localPlayerData.playerResourcesUsed[i] = itemToSave;
                 }
             }
         }
 
-        itemToSave = FormatItemForSave(obj.name, obj.resourceAmount.ToString());
+        itemToSave = FormatItemForSave(obj.name, obj.resourceAmount.ToString(System.Globalization.CultureInfo.InvariantCulture));
         cnt = 0;
-        localPlayerData.playerResourcesAmount.ForEach(it => { if (it.Contains(obj.name)) { cnt++; } });
+        localPlayerData.playerResourcesAmount.ForEach(it => { if (it.StartsWith(obj.name + "#")) { cnt++; } });
 
         if (cnt == 0)
             localPlayerData.playerResourcesAmount.Add(itemToSave);
@@ -359,7 +358,7 @@ public class UserProfile : MonoBehaviour
             for (int i = 0; i < localPlayerData.playerResourcesAmount.Count; i++)
             {
                 string it = localPlayerData.playerResourcesAmount[i];
-                if (it.Contains(obj.name))
+                if (it.StartsWith(obj.name + "#"))
                 {
                     localPlayerData.playerResourcesAmount[i] = itemToSave;
                 }

@@ -119,6 +119,7 @@ public class MenuAndProfileTests : GameTest
         Assert.False(Child(Frame, "Packs").activeSelf);
         Assert.Equal(new[] { "1", "1m 15s", "2", "0m 0s" }, levels.SelectMany(l => new[] { Text(l, "description"), Text(l, "timeLabel") }));
         Assert.Equal(new[] { true, false, false, true }, levels.SelectMany(l => new[] { Child(l, "completedRoot").activeSelf, Child(l, "lockRoot").activeSelf }));
+        Assert.Equal(new[] { 0f, -100f }, levels.Select(l => l.transform.localPosition.y));
     }
 
     [Fact]

@@ -72,7 +72,7 @@ public class RaceTests : GameTest
         Engine.RunSeconds(3f);
         var ghostJet = ghost.playerJetSki.transform;
         Assert.True(ghost.playerJetSki.GetComponent<Rigidbody>().isKinematic);
-        Assert.True(ghostJet.position.z > 1f);
+        Assert.InRange(ghostJet.position.z, 7f, 7.6f);
         Assert.Equal(4f, ghostJet.position.x, 3);
 
         jet.transform.position = new Vector3(0f, 0f, 29f);
@@ -334,12 +334,39 @@ public class RaceTests : GameTest
         var set = ScriptableObject.CreateInstance<LevelChunkSet>().Set("chunks", new[] { a, b, c });
         var picks = Enumerable.Range(0, 300).Select(i => set.GetRandomChunk()).ToArray();
         Assert.All(picks.Skip(1).Zip(picks, (pick, before) => (pick, before)), p => Assert.NotSame(p.before, p.pick));
+        var single = ScriptableObject.CreateInstance<LevelChunkSet>().Set("chunks", new[] { a });
+        Assert.Same(a, single.GetRandomChunk());
+        Assert.Same(a, single.GetRandomChunk());
 
         Assert.NotNull(a.Create<BoxCollider>());
         Assert.Single(Object.FindObjectsOfType<BoxCollider>());
         var ramp = b.Create("Ramp", new Vector3(0f, 0f, 50f), Quaternion.identity);
         Assert.Equal(new Vector3(0f, 0f, 50f), ramp.transform.position);
         Assert.Null(b.Create());
+    }
+
+    [Fact]
+    public void StopRace_FinishedGhostListedOnce_ModulesLoadedAgainReplaceOldOnesAndRestartWithPlayerWhenGhostRunIsMissing()
+    {
+        var ride = StartRace();
+        var ghost = ride.GetOtherPlayers()[0];
+        ghost.PlayerFinished(ghost);
+        ride.OnNeedStopRace(false);
+        Assert.Equal(2, ride.GetLocalPlayer().finishPosition);
+
+        Content.Level.maxPlayersOnLevel = 3;
+        new GameObject("SpawnPoint2").AddComponent<SpawnPoint>();
+        var modules = new GameObject("GameModules");
+        modules.SetActive(false);
+        new GameObject("Old1").transform.parent = modules.transform;
+        new GameObject("Old2").transform.parent = modules.transform;
+        modules.AddComponent<GameModules>();
+        modules.SetActive(true);
+        Engine.Run(1);
+        Assert.Equal(DB.GetDBItems<GameModuleInfo>().Select(i => i.name), modules.transform.Cast<Transform>().Select(t => t.name));
+        Assert.Single(ride.GetOtherPlayers());
+        Assert.True(ride.GetLocalPlayer() != null && ride.GetLocalPlayer().playerJetSki != null);
+        Assert.True(Engine.RunUntil(() => ride.GetLocalPlayer().playerJetSki.GetComponent<JetSkiDynamics>().enabled, 600));
     }
 
     static LevelDesignChunkInfo Chunk(string name, string path)

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using LitJson;
 using TapjoyUnity;
@@ -52,7 +53,8 @@ public class RulesTests : GameTest
         Assert.Equal("Fuel#70", MenuAndProfileTests.Saved().playerResourcesAmount[1]);
 
         money.UseResource(500, () => result += "ok", () => result += "fail");
-        Assert.Equal("okfail", result);
+        fuel.UseResource(500, () => result += "ok", () => result += "fail");
+        Assert.Equal("okfailfail", result);
         Assert.Equal(100, money.resourceAmount);
         Assert.NotNull(Frame.GetComponentInChildren<GUIEarnMoneyPopUp>());
 
@@ -106,13 +108,14 @@ public class RulesTests : GameTest
     }
 
     [Fact]
-    public void Profile_SavedStringsReadBack_ItemsMissingFromProfileReset()
+    public void Profile_SavedStringsReadBack_ItemsMissingFromProfileReset_AnyLocale()
     {
-        var used = DateTime.Now.AddSeconds(-5).ToString();
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        var used = DateTime.Now.AddSeconds(-5).ToString(CultureInfo.InvariantCulture);
         var data = new PlayerData { PlayerName = "Zed", jetData = "J2", riderData = "Eve", racesWin = 3, racesLost = 4 };
         data.isBought.AddRange(new[] { "J2", "Eve" });
-        data.isCompleted.Add("Pack1@Level1#" + 75.5f);
-        data.playerResourcesAmount.Add("Fuel#" + 42.5f);
+        data.isCompleted.Add("Pack1@Level1#75.5");
+        data.playerResourcesAmount.Add("Fuel#42.5");
         data.playerResourcesUsed.Add("Fuel#" + used);
         PlayerPrefs.SetString("PlayerDataProfile@5", JsonMapper.ToJson(data));
         Content.LockedPack.IsBought = true;
@@ -129,7 +132,9 @@ public class RulesTests : GameTest
         Assert.True(Content.Level.IsCompleted());
         Assert.Equal(75.5f, Content.Level.raceTime);
         Assert.Equal(42.5f, Content.Fuel.resourceAmount);
-        Assert.Equal(DateTime.Parse(used), Content.Fuel.lastTimeUsed);
+        Assert.Equal(DateTime.Parse(used, CultureInfo.InvariantCulture), Content.Fuel.lastTimeUsed);
         Assert.Equal(0, Content.Rating.resourceAmount);
+        Content.Fuel.UseResource(0.25f);
+        Assert.Equal("Fuel#42.25", MenuAndProfileTests.Saved().playerResourcesAmount[0]);
     }
 }

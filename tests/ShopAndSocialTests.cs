@@ -63,6 +63,11 @@ public class ShopAndSocialTests : GameTest
         Click<GUIFrameBackButton>("G_InstantBack");
         Assert.Equal("Eve", Saved().riderData);
         Assert.Contains("Eve", Saved().isBought);
+
+        Object.DestroyImmediate(UserProfile.instance.gameObject);
+        Click<GUIMainMenuFrame>("G_RiderCustomization");
+        Click<GUIFrameBackButton>("G_InstantBack");
+        Assert.IsType<GUIMainMenuFrame>(Frame);
     }
 
     [Fact]

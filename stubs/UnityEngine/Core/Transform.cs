@@ -19,7 +19,14 @@ namespace UnityEngine
         public Transform root { get { return (object)p == null ? this : p.root; } }
         public int childCount { get { return kids.Count; } }
         public Transform GetChild(int i) { return kids[i]; }
-        public IEnumerator GetEnumerator() { return kids.ToArray().GetEnumerator(); }
+        // Reads the live child list by index, so children removed meanwhile shift under it.
+        public IEnumerator GetEnumerator()
+        {
+            for (int i = 0; i < kids.Count; i++)
+            {
+                yield return kids[i];
+            }
+        }
 
         public Transform Find(string path)
         {
