@@ -215,7 +215,7 @@ public class UserProfile : MonoBehaviour
         // Entries are stored as "name#time", so a level completed again keeps its first entry. info
         // is null for any ILockable that is not a StoryLineLevelInfo.
         StoryLineLevelInfo info = _item as StoryLineLevelInfo;
-        if (!localPlayerData.isCompleted.Any(it => it.Split('#')[0] == _item.name))
+        if (!localPlayerData.isCompleted.Any(it => it.StartsWith(_item.name + "#")))
         {
             localPlayerData.isCompleted.Add(FormatItemForSave(_item.name, info.raceTime.ToString(System.Globalization.CultureInfo.InvariantCulture)));
             Save();
