@@ -11,7 +11,6 @@ public class BotPlayer : GamePlayer
 {
     ShadowPlayerData shadowData;
     private float raceStartTime;
-    private int idx;
     List<FrameData> parsedRaceFrames = new List<FrameData>();
 
     public override void CreateAvatar(JetSkiInfo mJetInfoItem, RiderInfo mRiderInfoItem, Transform SpawnPoint)
@@ -28,8 +27,7 @@ public class BotPlayer : GamePlayer
         // frame is one JSON string.
         foreach (string str in shadowData.savedFrames)
         {
-            FrameData f = LitJson.JsonMapper.ToObject<FrameData>(str);
-            parsedRaceFrames.Add(f);
+            parsedRaceFrames.Add(LitJson.JsonMapper.ToObject<FrameData>(str));
         }
     }
 
@@ -43,7 +41,6 @@ public class BotPlayer : GamePlayer
         // Kinematic so gravity and collisions don't push the ghost off the recorded path.
         playerJetSki.GetComponent<Rigidbody>().isKinematic = true;
 
-        idx = 0;
         // Real time is used, so pausing or scaling Time.timeScale does not slow the ghost down.
         raceStartTime = Time.realtimeSinceStartup;
 
@@ -91,31 +88,29 @@ public class BotPlayer : GamePlayer
 
     void PlayFrame(FrameData action, FrameData nextAction, float smooth)
     {
-        Vector3 nextPos = new Vector3(action.posX, action.posY, action.posZ);
-        Vector3 nextRot = new Vector3(action.rotX, action.rotY, action.rotZ);
-        Vector3 cuPos = new Vector3(nextAction.posX, nextAction.posY, nextAction.posZ);
-        Vector3 cuRot = new Vector3(nextAction.rotX, nextAction.rotY, nextAction.rotZ);
+        Vector3 framePos = new Vector3(action.posX, action.posY, action.posZ);
+        Vector3 frameRot = new Vector3(action.rotX, action.rotY, action.rotZ);
+        Vector3 nextPos = new Vector3(nextAction.posX, nextAction.posY, nextAction.posZ);
+        Vector3 nextRot = new Vector3(nextAction.rotX, nextAction.rotY, nextAction.rotZ);
 
         // The x from the record is replaced by this racer's own spawn lane.
+        framePos.x = parentSpawnPoint.position.x;
         nextPos.x = parentSpawnPoint.position.x;
-        cuPos.x = parentSpawnPoint.position.x;
 
-        Quaternion nextRotEuler = Quaternion.Euler(nextRot);
-        Quaternion cuRotEuler = Quaternion.Euler(cuRot);
+        Quaternion frameRotation = Quaternion.Euler(frameRot);
+        Quaternion nextRotation = Quaternion.Euler(nextRot);
 
-        playerJetSki.transform.position = nextPos;
-        playerJetSki.transform.rotation = nextRotEuler;
+        playerJetSki.transform.position = framePos;
+        playerJetSki.transform.rotation = frameRotation;
 
         // The ghost stands on this frame, then moves 2% (smooth 0.02) of the way to the next one.
-        playerJetSki.transform.position = Vector3.Lerp(playerJetSki.transform.position, cuPos, smooth);
-        playerJetSki.transform.rotation = Quaternion.Slerp(playerJetSki.transform.rotation, cuRotEuler, 0.1f);
+        playerJetSki.transform.position = Vector3.Lerp(playerJetSki.transform.position, nextPos, smooth);
+        playerJetSki.transform.rotation = Quaternion.Slerp(playerJetSki.transform.rotation, nextRotation, 0.1f);
 
     }
 
     IEnumerator C_ReadData()
     {
-        int cnt = 0;
-        
         foreach (FrameData action in parsedRaceFrames)
         {
             // Waits frame by frame until replay time passes this frame's timestamp, for example a
@@ -128,8 +123,6 @@ public class BotPlayer : GamePlayer
             FrameData nextAction = GetNextFrame(action, parsedRaceFrames);
             
                 PlayFrame(action, nextAction, 0.02f);
-            
-            cnt++;
         }
 
         // Only reached when every frame has been played; ForceStopBotInput stops the coroutine
