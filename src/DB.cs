@@ -18,13 +18,10 @@ public static class DB{
         List<T> list = new List<T>();
         foreach (DBItem item in DBase.GetDB().items)
         {
-            var l = item as T;
-            if (l!=null)
+            var typedItem = item as T;
+            if (typedItem!=null)
             {
-                list.Add(l);
-            }
-            else{
-                continue;
+                list.Add(typedItem);
             }
 
         }
@@ -42,7 +39,6 @@ public static class DB{
             if (item.name.Equals(objname)){
                 return item;
             }
-            continue;
         }
         return null;
     }
@@ -63,7 +59,7 @@ public static class DB{
     }
 
     public static DBItem Load<T>(string path) where T : DBItem {
-        return Resources.Load<T>(path) as DBItem;
+        return Resources.Load<T>(path);
     }
 
 }
@@ -93,61 +89,59 @@ public class DBItem : ScriptableObject{
 	/// Creates GameObject from the item.
 	/// </summary>
 	public GameObject Create(){
-		GameObject l = Create(Key, Vector3.zero, Quaternion.identity);
-		return l;
+		return Create(Key, Vector3.zero, Quaternion.identity);
     }
 
     /// <summary>
     /// Creates GameObject with Key="Prefab" and returns T component of this GameObject
     /// </summary>
     public T Create<T>(){
-        GameObject l = Create(Key, Vector3.zero, Quaternion.identity);
-        return l == null ? default(T) : l.GetComponent<T>();
+        GameObject instance = Create(Key, Vector3.zero, Quaternion.identity);
+        return instance == null ? default(T) : instance.GetComponent<T>();
     }
 
     /// <summary>
     /// Creates GameObject with Key = "key" and returns T component of this GameObject
     /// </summary>
     public T Create<T>(string key){
-		GameObject l = Create(key, Vector3.zero, Quaternion.identity);
-        return l == null ? default(T) : l.GetComponent<T>();
+		GameObject instance = Create(key, Vector3.zero, Quaternion.identity);
+        return instance == null ? default(T) : instance.GetComponent<T>();
     }
 
     /// <summary>
     /// Loads Path@Key, leaving out the asset name, and does not instantiate it.
     /// </summary>
     public GameObject LoadResource(){
-		GameObject l = Resources.Load<GameObject>(Path + "@" + Key);
-        return l;
+		return Resources.Load<GameObject>(Path + "@" + Key);
     }
 
     /// <summary>
     /// Uses the same path rule as LevelDesignChunkInfo. Every clone also carries a GameItemResource
     /// pointing back to this item, which is added when the prefab lacks one.
     /// </summary>
-    public GameObject Create(string Key, Vector3 pos, Quaternion rot){
-		GameObject l = null;
+    public GameObject Create(string key, Vector3 pos, Quaternion rot){
+		GameObject prefab = null;
 
-		if (Path == string.Empty || Path == string.Empty){
-			l = Resources.Load<GameObject>(name+"@"+Key);
+		if (Path == string.Empty){
+			prefab = Resources.Load<GameObject>(name+"@"+key);
 		}
 		else{
-			l = Resources.Load<GameObject>(Path+"/"+name+"@"+Key);
+			prefab = Resources.Load<GameObject>(Path+"/"+name+"@"+key);
 		}
 	
-		if (l == null){
+		if (prefab == null){
 			Debug.LogWarning("Prefab is missing for "+name);
 			return null;
 		}
 		
-		GameObject clone = GameObject.Instantiate(l,pos, rot) as GameObject;
+		GameObject clone = GameObject.Instantiate(prefab,pos, rot) as GameObject;
         if (clone.GetComponent<GameItemResource>() == null){
-            GameItemResource d = clone.AddComponent<GameItemResource>();
-            d.SetItem(this);
+            GameItemResource itemResource = clone.AddComponent<GameItemResource>();
+            itemResource.SetItem(this);
         }
         else{
-            GameItemResource d = clone.GetComponent<GameItemResource>();
-            d.SetItem(this);
+            GameItemResource itemResource = clone.GetComponent<GameItemResource>();
+            itemResource.SetItem(this);
         }
 
 		return clone;
@@ -156,8 +150,8 @@ public class DBItem : ScriptableObject{
 	/// <summary>
 	/// Creates GameObject from the item.
 	/// </summary>
-	public GameObject Create(string Key){
-		return Create(Key, Vector3.zero, Quaternion.identity);
+	public GameObject Create(string key){
+		return Create(key, Vector3.zero, Quaternion.identity);
 	}
 	
 	public Texture LoadIcon(){

@@ -9,27 +9,25 @@ public class LevelDesignChunkInfo : ScriptableObject
 	public string Key = "Prefab";
 
 	public GameObject Create(){
-		GameObject l = Create(Key, Vector3.zero, Quaternion.identity);
-		return l;
+		return Create(Key, Vector3.zero, Quaternion.identity);
 	}
 
 	public T Create<T>(){
-		GameObject l = Create(Key, Vector3.zero, Quaternion.identity);
-		return l == null ? default(T) : l.GetComponent<T>();
+		GameObject instance = Create(Key, Vector3.zero, Quaternion.identity);
+		return instance == null ? default(T) : instance.GetComponent<T>();
 	}
 
 	public T Create<T>(string key)
 	{
-		GameObject l = Create(key, Vector3.zero, Quaternion.identity);
-		return l == null ? default(T) : l.GetComponent<T>();
+		GameObject instance = Create(key, Vector3.zero, Quaternion.identity);
+		return instance == null ? default(T) : instance.GetComponent<T>();
 	}
 
 	/// <summary>
 	/// Loads Path@Key, leaving out the asset name, and does not instantiate it.
 	/// </summary>
 	public GameObject LoadResource() {
-		GameObject l = Resources.Load<GameObject>(Path + "@" + Key);
-		return l;
+		return Resources.Load<GameObject>(Path + "@" + Key);
 	}
 
 	/// <summary>
@@ -37,30 +35,28 @@ public class LevelDesignChunkInfo : ScriptableObject
 	/// "Chunks", name "A" and Key "Prefab" give "Chunks/A@Prefab". When no prefab is found, a
 	/// warning is logged and null is returned.
 	/// </summary>
-	public GameObject Create(string Key, Vector3 pos, Quaternion rot){
-		GameObject l = null;
+	public GameObject Create(string key, Vector3 pos, Quaternion rot){
+		GameObject prefab = null;
 
-		if (Path == string.Empty || Path == string.Empty) {
-			l = Resources.Load<GameObject>(name + "@" + Key);
-			if (l != null) Debug.Log("Loaded prefab = "+l.name);
+		if (Path == string.Empty) {
+			prefab = Resources.Load<GameObject>(name + "@" + key);
+			if (prefab != null) Debug.Log("Loaded prefab = "+prefab.name);
 		}
 		else {
-			l = Resources.Load<GameObject>(Path + "/" + name + "@" + Key);
-			if (l != null) Debug.Log("Loaded prefab = "+l.name);
+			prefab = Resources.Load<GameObject>(Path + "/" + name + "@" + key);
+			if (prefab != null) Debug.Log("Loaded prefab = "+prefab.name);
 		}
 	
-		if (l == null) {
+		if (prefab == null) {
 			Debug.LogWarning("Prefab is missing for " + name);
 			return null;
 		}
 		
-		GameObject clone = GameObject.Instantiate(l, pos, rot) as GameObject;
-		
-		return clone;
+		return GameObject.Instantiate(prefab, pos, rot) as GameObject;
 	}
 
-	public GameObject Create(string Key){
-		return Create(Key, Vector3.zero, Quaternion.identity);
+	public GameObject Create(string key){
+		return Create(key, Vector3.zero, Quaternion.identity);
 	}
 
 	public Texture LoadIcon(){
