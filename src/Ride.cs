@@ -70,7 +70,6 @@ public class Ride : MonoBehaviour
     private void OnPlayerFinished(GamePlayer obj)
     {
         CheckPoint FinishPoint;
-        float finishTime;
 
         int playersCount = 0;
 
@@ -80,8 +79,6 @@ public class Ride : MonoBehaviour
             // Position is 1-based and equals the order of arrival, so a bot that crossed first
             // pushes the local player to 2.
             obj.finishPosition = finishedPlayers.Count;
-
-            finishTime = 0f;
 
             // Only the local player's finish ends the race: every bot not yet finished is appended
             // behind it, so the local player keeps the position it got from the list count just
@@ -117,16 +114,12 @@ public class Ride : MonoBehaviour
                 onRaceFinish(finishedPlayers);
             }
 
-            System.Object finishedPlayersData = DB.ConvertToArray(finishedPlayers);
-
-            NGUIFrame.Show(finishFrame, finishedPlayersData); // start here to display racing state
+            NGUIFrame.Show(finishFrame, DB.ConvertToArray(finishedPlayers)); // start here to display racing state
 
             // Physics is switched off so the jet stops moving under the finish frame.
             localPlayer.playerJetSki.GetComponent<JetSkiDynamics>().enabled = false;
 
 
-
-            bool ResultWin = false;
 
             if (localPlayer.finishPosition == 1)
             {
@@ -238,16 +231,16 @@ public class Ride : MonoBehaviour
 
     }
 
-    IEnumerator C_WaitRespawn(GamePlayer jet) // WaitRespawn Coroutine
+    IEnumerator C_WaitRespawn(GamePlayer player) // WaitRespawn Coroutine
     {
         // Waits until the old jet is destroyed (CreateRagdoll destroys it after 5 seconds) before
         // building a new one, so two jets never exist at once.
-        while (jet.playerJetSki != null)
+        while (player.playerJetSki != null)
         {
             yield return null;
         }
 
-        RespawnLocalPlayer(jet);
+        RespawnLocalPlayer(player);
 
         yield return null;
     }
@@ -301,8 +294,6 @@ public class Ride : MonoBehaviour
 
         Vector3 positionOfSpawn = Vector3.zero;
 
-        CheckPoint CheckPoint = null;
-
         SpawnPoint[] allSpawnPoints = FindObjectsOfType<SpawnPoint>();
 
         if (allSpawnPoints.Length > 0)
@@ -331,16 +322,16 @@ public class Ride : MonoBehaviour
                 localPlayer = player;
             }
 
-            JetSkiInfo JetInfo = user.JetData;
+            JetSkiInfo jetInfo = user.JetData;
 
-            if (JetInfo == null)
+            if (jetInfo == null)
             {
                 WriteDebug("Error : UserProfile JetInfo is NULL ...");
             }
 
-            RiderInfo RiderInfo = user.RiderData;
+            RiderInfo riderInfo = user.RiderData;
 
-            if (RiderInfo == null)
+            if (riderInfo == null)
             {
                 WriteDebug("Error : UserProfile RiderInfo is NULL ...");
             }
@@ -440,11 +431,11 @@ public class Ride : MonoBehaviour
     [SerializeField]
     bool useDebugMessages = true;
 
-    Vector2 sc = Vector2.zero;
+    Vector2 logScroll = Vector2.zero;
 
     List<string> logs = new List<string>();
 
-	void WriteDebug (string messageD)
+	void WriteDebug (string message)
 	{
         // Keeps the on-screen log short: once it passes 20 entries it is wiped rather than
         // trimmed.
@@ -453,7 +444,7 @@ public class Ride : MonoBehaviour
             logs.Clear();
         }
 
-        logs.Add("Ride >> " + messageD);
+        logs.Add("Ride >> " + message);
 	}
 
     void StartNewGame() // Restart Race
@@ -528,7 +519,7 @@ public class Ride : MonoBehaviour
 		if (useDebugMessages)
 		{
 
-        sc = GUILayout.BeginScrollView(sc);
+        logScroll = GUILayout.BeginScrollView(logScroll);
 
         foreach (string message in logs)
         {
