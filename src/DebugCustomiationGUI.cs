@@ -15,7 +15,7 @@ public class DebugCustomiationGUI : MonoBehaviour
     IEnumerable<JetSkiInfo> jetsInfo;
 
     PlayerCustomisation customization;
-    Vector2 riderScroll = Vector2.zero;
+    Vector2 barScroll = Vector2.zero;
     GameMenuMode currentMode;
 
     public enum GameMenuMode
@@ -36,10 +36,10 @@ public class DebugCustomiationGUI : MonoBehaviour
     {
         var currJets = this.customization.JetSkies;
 
-        // The two bars sit one pixel apart in height and share riderScroll, so switching keeps the
+        // The two bars sit one pixel apart in height and share barScroll, so switching keeps the
         // scroll offset.
         GUILayout.BeginArea(new Rect(10f, Screen.height - 75, Screen.width - 10, 70f));
-        riderScroll = GUILayout.BeginScrollView(riderScroll);
+        barScroll = GUILayout.BeginScrollView(barScroll);
         GUILayout.BeginHorizontal();
         foreach (var jet in currJets)
         {
@@ -59,7 +59,7 @@ public class DebugCustomiationGUI : MonoBehaviour
         var currRiders = this.customization.Riders;
 
         GUILayout.BeginArea(new Rect(10f, Screen.height - 74, Screen.width - 10, 70f));      
-        riderScroll = GUILayout.BeginScrollView(riderScroll);
+        barScroll = GUILayout.BeginScrollView(barScroll);
             GUILayout.BeginHorizontal();
             foreach (var rider in currRiders)
             {

@@ -44,9 +44,8 @@ public class GUILevelSelectionFrame : NGUIFrame
 		if (obj.IsBought || obj.IsUnlocked())
 		{
 			HideTabs();
-			var lvls = obj.levels;
 			levelsRoot.SetActive(true);
-			_levelsList.ForceUpdate(lvls);
+			_levelsList.ForceUpdate(obj.levels);
             _levelsList.Reposition();
 		}
 		else
@@ -71,7 +70,7 @@ public class GUILevelSelectionFrame : NGUIFrame
 	}
 
 
-     void OnNoRiderResourcesToRide(StoryLineLevelInfo level, PriceResourceData arg2, float diffRider)
+     void OnNoRiderResourcesToRide(StoryLineLevelInfo level, PriceResourceData riderRes, float diffRider)
      { 
 		 
     }

@@ -53,9 +53,7 @@ public class GetFreeMoneyButton : MonoBehaviour
 		
         // Without an ads module the button stays hidden from Start. Otherwise visibility follows
         // IsReady every frame, and the labels are refreshed each frame it is visible.
-        bool isVideoSourceEnable = (adsModule != null);
-        
-	    if (isVideoSourceEnable ){
+	    if (adsModule != null){
 			SetVisibility(adsModule.IsReady);
 		}
 	}

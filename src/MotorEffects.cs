@@ -46,11 +46,11 @@ public class MotorEffects : MonoBehaviour
         // points are hidden.
         if (_rigidBody.velocity.z >= 0.05f)
         {
-            var wl = _bBody.parentWater.WaterLevelPoint.position.y;
+            var waterLevel = _bBody.parentWater.WaterLevelPoint.position.y;
 
             // A point's effect shows only while that point is at or below the water level.
-            var frontFx = frontPoint.position.y <= wl;
-            var rearFx = rearPoint.position.y <= wl;
+            var frontFx = frontPoint.position.y <= waterLevel;
+            var rearFx = rearPoint.position.y <= waterLevel;
 
             frontPoint.gameObject.SetActive(frontFx);
             rearPoint.gameObject.SetActive(rearFx);

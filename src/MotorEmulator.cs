@@ -34,8 +34,8 @@ public class MotorEmulator : MonoBehaviour
         if (rb != null)
         {
             // Pitch follows speed; at 20 with audioClipSpeed 10 the pitch is 2, clamped to 0.1..4.
-            float val = rb.velocity.magnitude / audioClipSpeed;
-            _audio.pitch = Mathf.Clamp(val , 0.1f, 4f);
+            float pitch = rb.velocity.magnitude / audioClipSpeed;
+            _audio.pitch = Mathf.Clamp(pitch , 0.1f, 4f);
         }
 
     }

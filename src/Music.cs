@@ -24,15 +24,12 @@ public class Music : MonoBehaviour
 
 	void OnChangeMusic()
 	{
-		AudioClip myChangeClip = null;
 		_source.Stop();
 		// The scene named "_Main" plays menu music and every other named scene plays race music;
 		// with no scene name the source stays stopped.
 		if(Application.loadedLevelName != string.Empty && Application.loadedLevelName == "_Main")
 		{
-			myChangeClip = mainLevelMusic;
-			
-			_source.clip = myChangeClip;
+			_source.clip = mainLevelMusic;
 		}
 		else if(Application.loadedLevelName != string.Empty && Application.loadedLevelName != "_Main")
 		{
