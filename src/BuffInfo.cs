@@ -49,9 +49,9 @@ public class BuffInfo : PlayerShopItemInfo
     {
         // True once more than DurationMin minutes have passed since activation. Changing the
         // device clock shifts this.
-        System.TimeSpan i =    System.DateTime.Now.Subtract(activationTime);
+        System.TimeSpan elapsed =    System.DateTime.Now.Subtract(activationTime);
       
-      return  i.TotalMinutes > DurationMin; 
+      return  elapsed.TotalMinutes > DurationMin; 
     }
 
     public void DeactivateBuff()

@@ -57,8 +57,8 @@ public class FreeVersionShoppingCart : MonoBehaviour
     public void G_StartEarn()
     {
         GameAnalyticsSDK.GameAnalytics.NewDesignEvent("G_StartEarn");
-        AdManager vid = FindObjectOfType<AdManager>();
-        vid.ShowRewardedVideo();
+        AdManager adManager = FindObjectOfType<AdManager>();
+        adManager.ShowRewardedVideo();
     }
 
 

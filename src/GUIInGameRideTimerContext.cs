@@ -62,9 +62,9 @@ public class GUIInGameRideTimerContext : GUIContextFrame
         _audio.clip = tickSound;
         _audio.Stop();
 
-        Ride r = FindObjectOfType<Ride>();
-        timeToStart = r.secondsToStart;
-        maxValue = r.secondsToStart;
+        Ride ride = FindObjectOfType<Ride>();
+        timeToStart = ride.secondsToStart;
+        maxValue = ride.secondsToStart;
         labelTimer.text =timeToStart.ToString();
 
     }

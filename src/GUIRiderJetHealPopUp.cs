@@ -8,7 +8,7 @@ public class GUIRiderJetHealPopUp : GUIPopUp {
     [SerializeField]
     UILabel priceLabel;
 
-    private int priceForUnit;
+    private int price;
 
     float need;
 
@@ -19,8 +19,8 @@ public class GUIRiderJetHealPopUp : GUIPopUp {
         // here.
         need =  float.Parse(body);
         // The price is 0.17 per unit plus one, truncated. A need of 100 gives (int)18 = 18.
-        priceForUnit = (int)(0.17f * need + 1);
-        priceLabel.text = priceForUnit.ToString();
+        price = (int)(0.17f * need + 1);
+        priceLabel.text = price.ToString();
     }
     public override void OnHide()
     {
@@ -29,9 +29,9 @@ public class GUIRiderJetHealPopUp : GUIPopUp {
     public override void OnMB_OK()
     {
 
-        if (playerMoney.resourceAmount >= priceForUnit)
+        if (playerMoney.resourceAmount >= price)
         {
-            playerMoney.UseResource(priceForUnit);
+            playerMoney.UseResource(price);
             playerFuel.AddResource(need);
         }else
         {

@@ -37,14 +37,14 @@ public class GUITopPanelContext : GUIContextFrame {
         var socialPlatform = FindObjectOfType<FaceBookSocial>();
         // The avatar is only requested or shown for an active, enabled, logged-in social
         // component.
-        var flag = socialPlatform != null && socialPlatform.isActiveAndEnabled && socialPlatform.IsLoggedIn;
-        if (flag && socialPlatform.avatar==null)
+        var isSocialLoggedIn = socialPlatform != null && socialPlatform.isActiveAndEnabled && socialPlatform.IsLoggedIn;
+        if (isSocialLoggedIn && socialPlatform.avatar==null)
         {
             // Asynchronous request; the result arrives through OnUserAvatarLoadedSuccesfull, which
             // calls OnAvatarLoaded.
             socialPlatform.GetAvatar();
         }
-        else if (flag)
+        else if (isSocialLoggedIn)
         {
             OnAvatarLoaded(socialPlatform.avatar);
         }

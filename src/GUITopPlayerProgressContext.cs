@@ -32,25 +32,24 @@ public class GUITopPlayerProgressContext : GUIContextFrame
 
     List<GameObject> otherAvatars = new List<GameObject>();
 
-    private void CreateRiders()
+    private void CreateMarkers()
     {
-        // Assigned but not read by anything shown.
+        // Assigned but never read.
         maxZ = backProgressSprite.relativeSize.y;
         var track = FindObjectOfType<Track>();
         trackLength = track.trackLength;
 
-        foreach (var tPart in track.checkPoints)
+        foreach (var checkPoint in track.checkPoints)
         {
             // Start, finish and inactive checkpoints get no marker.
-            if (!tPart.IsFinish && !tPart.IsStart && tPart.gameObject.activeInHierarchy)
+            if (!checkPoint.IsFinish && !checkPoint.IsStart && checkPoint.gameObject.activeInHierarchy)
             {
-                var point_z = tPart.transform.position.z;
-                var af = Instantiate(checkPointProgressPrefab) as GameObject;
-                af.transform.parent = checkPointsRoot;
-                af.transform.localScale = Vector3.one;
-                af.transform.localRotation = Quaternion.identity;
+                var marker = Instantiate(checkPointProgressPrefab) as GameObject;
+                marker.transform.parent = checkPointsRoot;
+                marker.transform.localScale = Vector3.one;
+                marker.transform.localRotation = Quaternion.identity;
                 // Maps world z to strip x: z 250 on a 1000-long track lands at 200 of 800.
-                af.transform.localPosition = new Vector3(((tPart.transform.position.z / trackLength) * (800.0f)), 0, 0);
+                marker.transform.localPosition = new Vector3(((checkPoint.transform.position.z / trackLength) * (800.0f)), 0, 0);
             }
         }
         // otherAvatars must stay index-aligned with GetOtherPlayers, because Update pairs them by
@@ -58,21 +57,19 @@ public class GUITopPlayerProgressContext : GUIContextFrame
         otherAvatars.Clear();
         foreach (var rider in ride.GetOtherPlayers())
         {
-            var rider_z = rider.transform.position.z;
-            var af = Instantiate(otherPlayersUnitsPrefab) as GameObject;
-            af.transform.parent = otherPlayersRoot;
-            af.transform.localScale = Vector3.one;
-            af.transform.localRotation = Quaternion.identity;
-            var pos = calculatePosition(rider.transform.position.z, trackLength);
-            af.transform.localPosition = pos;
-            otherAvatars.Add(af);
+            var marker = Instantiate(otherPlayersUnitsPrefab) as GameObject;
+            marker.transform.parent = otherPlayersRoot;
+            marker.transform.localScale = Vector3.one;
+            marker.transform.localRotation = Quaternion.identity;
+            marker.transform.localPosition = calculatePosition(rider.transform.position.z, trackLength);
+            otherAvatars.Add(marker);
         }
     }
 
     void Start()
     {
         ride = FindObjectOfType<Ride>();
-        CreateRiders();
+        CreateMarkers();
 
     }
 
@@ -80,8 +77,7 @@ public class GUITopPlayerProgressContext : GUIContextFrame
     {
         // Fraction of the track covered, e.g. z 500 of 1000 gives 0.5; z past the end gives more
         // than 1.
-        float result = (float)pos.z / (float)trackLength;
-        return result;
+        return pos.z / trackLength;
     }
 
     Vector3 calculatePosition(float _z, float _trackLength)
@@ -112,11 +108,11 @@ public class GUITopPlayerProgressContext : GUIContextFrame
         {
             for (int i = 0; i < otherAvatars.Count; i++)
             {
-                var localAvat = otherAvatars[i];
+                var otherAvatar = otherAvatars[i];
                 // Relies on the other players list keeping the order and count it had when the
                 // markers were created.
                 var jet = ride.GetOtherPlayers()[i].playerJetSki;
-                localAvat.transform.localPosition = calculatePosition(jet.transform.position.z, trackLength);
+                otherAvatar.transform.localPosition = calculatePosition(jet.transform.position.z, trackLength);
             }
         }
 

@@ -33,7 +33,7 @@ public class ShareFacebookButton : MonoBehaviour {
     /// <summary>
     /// Only spaces are escaped, as %20; other characters are left as they are.
     /// </summary>
-    string SpaceHere(string val)
+    string EscapeSpaces(string val)
     {
         return val.Replace(" ", "%20");
     }
