@@ -15,8 +15,7 @@ public class StoryLineLevelInfo : ILockable
             // Key "name@rewarded" is kept in PlayerPrefs, so the flag outlives sessions and is per
             // level name.
             var fieldName = string.Format("{0}@{1}", this.name, "rewarded");
-            var currentField = PlayerPrefs.GetInt(fieldName, 0);
-            return currentField > 0;
+            return PlayerPrefs.GetInt(fieldName, 0) > 0;
         }
         set
         {
@@ -59,8 +58,7 @@ public class StoryLineLevelInfo : ILockable
     public static StoryLineLevelPackInfo getParentLevelPack(StoryLineLevelInfo _level)
     {
         var packName = getLevelPackName(_level);
-        var packInDB = DB.GetDBItem(packName);
-        return packInDB as StoryLineLevelPackInfo;
+        return DB.GetDBItem(packName) as StoryLineLevelPackInfo;
     }
 
     public static string getLevelPackName(StoryLineLevelInfo level)
@@ -68,9 +66,8 @@ public class StoryLineLevelInfo : ILockable
         // Split always yields at least one part, so a name without '@' returns the whole name as
         // the pack name.
         var parts = level.name.Split('@');
-        var partsLength = parts.Length;
 
-        if (partsLength > 0)
+        if (parts.Length > 0)
         {
             return parts[0];
         }
@@ -81,8 +78,7 @@ public class StoryLineLevelInfo : ILockable
     public StoryLineLevelPackInfo GetParentLevelPack()
     {
         var packName = getLevelPackName(this);
-        var packItem = DB.GetDBItem(packName);
-        return packItem as StoryLineLevelPackInfo;
+        return DB.GetDBItem(packName) as StoryLineLevelPackInfo;
     }
 
     /// <summary>
@@ -101,11 +97,11 @@ public class StoryLineLevelInfo : ILockable
         if (result == false)
         {
             // Example: cost 10 with 4 left gives a shortfall of 6.
-            var deltaComponent = this.jetDurabilityPerRide.amount - this.jetDurabilityPerRide.resource.resourceAmount;
+            var shortfall = this.jetDurabilityPerRide.amount - this.jetDurabilityPerRide.resource.resourceAmount;
             Debug.Log("Jet Ski is too broken to ride this level - > subscibe event to buy jet Repair");
             if (onIncefitionOfJetResource != null)
             {
-                onIncefitionOfJetResource.Invoke(this, this.jetDurabilityPerRide, deltaComponent);
+                onIncefitionOfJetResource.Invoke(this, this.jetDurabilityPerRide, shortfall);
             }
         }
 
@@ -142,7 +138,7 @@ public class StoryLineLevelInfo : ILockable
     public PriceResourceData[] GetRewards()
     {
         var parentPack = this.GetParentLevelPack();
-        var manyLevels = parentPack.levels.Length;
+        var levelCount = parentPack.levels.Length;
 
         var result = new List<PriceResourceData>();
         foreach (var rewardEntity in parentPack.BasePlayerReward)
@@ -151,7 +147,7 @@ public class StoryLineLevelInfo : ILockable
             newData.resource = rewardEntity.resource;
             // Reward grows with the level's place in the pack: 300 over 3 levels gives 100, 200,
             // 300 for IDs 1 to 3.
-            newData.amount = (rewardEntity.amount / manyLevels) * this.ID;
+            newData.amount = (rewardEntity.amount / levelCount) * this.ID;
             result.Add(newData);
         }
 
@@ -163,9 +159,6 @@ public class StoryLineLevelInfo : ILockable
     /// </summary>
     public static StoryLineLevelInfo GetCurrentLevel()
     {
-        var currentLevelName = Application.loadedLevelName;
-        var dbItem = DB.GetDBItem(currentLevelName);
-        var result = dbItem as StoryLineLevelInfo;
-        return result;
+        return DB.GetDBItem(Application.loadedLevelName) as StoryLineLevelInfo;
     }
 }

@@ -15,8 +15,7 @@ public class StoryLineLevelPackInfo : PurchasebleItemInfo,ICompletable {
             // Same "name@rewarded" key scheme as the levels, so a pack and a level may not share a
             // name.
             var fieldName = string.Format("{0}@{1}", this.name, "rewarded");
-            var currentField = PlayerPrefs.GetInt(fieldName,0);
-            return currentField > 0;    
+            return PlayerPrefs.GetInt(fieldName,0) > 0;    
         }
         set
         {
@@ -86,8 +85,7 @@ public class StoryLineLevelPackInfo : PurchasebleItemInfo,ICompletable {
                 level.ID = count++;
             }
 
-            var resutl = DB.ConvertToArray<StoryLineLevelInfo>(currentLevelsPack);
-            return resutl;
+            return DB.ConvertToArray<StoryLineLevelInfo>(currentLevelsPack);
         }
     }
 

@@ -91,10 +91,8 @@ public class UserProfile : MonoBehaviour
     {
         get
         {
-            string item = localPlayerData.jetData;
             // The cast gives null when the stored name is missing or not a JetSkiInfo.
-            JetSkiInfo data = DB.GetDBItem(item) as JetSkiInfo;
-            return data;
+            return DB.GetDBItem(localPlayerData.jetData) as JetSkiInfo;
         }
 
         set
@@ -107,9 +105,7 @@ public class UserProfile : MonoBehaviour
     {
         get
         {
-            string item = localPlayerData.riderData;
-            RiderInfo data = DB.GetDBItem(item) as RiderInfo;
-            return data;
+            return DB.GetDBItem(localPlayerData.riderData) as RiderInfo;
         }
 
         set
@@ -142,8 +138,7 @@ public class UserProfile : MonoBehaviour
     {
         string profileJSON = PlayerPrefs.GetString(profileLocalKey, string.Empty);
         // With no saved string, LitJson is given empty input.
-        var pdata = LitJson.JsonMapper.ToObject<PlayerData>(profileJSON);
-        return pdata;
+        return LitJson.JsonMapper.ToObject<PlayerData>(profileJSON);
     }
 
     /// <summary>
@@ -169,8 +164,7 @@ public class UserProfile : MonoBehaviour
         pdata.isBought = new List<string>();
         pdata.isCompleted = new List<string>();
 
-        string result = LitJson.JsonMapper.ToJson(pdata);
-        return result;
+        return LitJson.JsonMapper.ToJson(pdata);
     }
 
     public void Load()
@@ -195,12 +189,12 @@ public class UserProfile : MonoBehaviour
             OnUserProfileLoaded();
     }
 
-    public void AddPurchase(PurchasebleItemInfo last_item)
+    public void AddPurchase(PurchasebleItemInfo item)
     {
         // Names are unique, so buying the same item twice adds it only once.
-        if (!localPlayerData.isBought.Contains(last_item.name))
+        if (!localPlayerData.isBought.Contains(item.name))
         {
-            localPlayerData.isBought.Add(last_item.name);
+            localPlayerData.isBought.Add(item.name);
             Save();
         }
     }
@@ -238,10 +232,10 @@ public class UserProfile : MonoBehaviour
             sitem.ResetCopmletionState();
         }
 
-        foreach (PlayerResourcesInfo sitem in DB.GetDBItems<PlayerResourcesInfo>())
+        foreach (PlayerResourcesInfo resource in DB.GetDBItems<PlayerResourcesInfo>())
         {
-            sitem.resourceAmount = 0;
-            sitem.lastTimeUsed = new System.DateTime();
+            resource.resourceAmount = 0;
+            resource.lastTimeUsed = new System.DateTime();
         }
     }
 
@@ -256,9 +250,9 @@ public class UserProfile : MonoBehaviour
             {
                 // Each entry needs one '#'; a name containing '#' or a value that does not parse
                 // throws. Values are written and parsed in the invariant culture.
-                var tmp = resAmount.Split('#');
-                var itemName = tmp[0];
-                var itemPropValue = float.Parse(tmp[1], System.Globalization.CultureInfo.InvariantCulture);
+                var parts = resAmount.Split('#');
+                var itemName = parts[0];
+                var itemPropValue = float.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture);
                 var item = DB.GetDBItem(itemName) as PlayerResourcesInfo;
                 if (item != null)
                     item.resourceAmount = itemPropValue;
@@ -266,9 +260,9 @@ public class UserProfile : MonoBehaviour
 
             foreach (string resUsedDate in _plData.playerResourcesUsed)
             {
-                var tmp = resUsedDate.Split('#');
-                var itemName = tmp[0];
-                var itemPropValue = System.DateTime.Parse(tmp[1], System.Globalization.CultureInfo.InvariantCulture);
+                var parts = resUsedDate.Split('#');
+                var itemName = parts[0];
+                var itemPropValue = System.DateTime.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture);
                 var item = DB.GetDBItem(itemName) as PlayerResourcesInfo;
                 if (item != null)
                     item.lastTimeUsed = itemPropValue;
@@ -276,9 +270,9 @@ public class UserProfile : MonoBehaviour
 
             foreach (string completedStoryLineLevelName in _plData.isCompleted)
             {
-                var tmp = completedStoryLineLevelName.Split('#');
-                var itemName = tmp[0];
-                var itemPropValue = float.Parse(tmp[1], System.Globalization.CultureInfo.InvariantCulture);
+                var parts = completedStoryLineLevelName.Split('#');
+                var itemName = parts[0];
+                var itemPropValue = float.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture);
                 var item = DB.GetDBItem(itemName) as StoryLineLevelInfo;
                 if (item != null)
                 {
@@ -290,8 +284,7 @@ public class UserProfile : MonoBehaviour
             // Purchases are stored as bare names, with no '#' part.
             foreach (string purchasedItemName in _plData.isBought)
             {
-                var itemName = purchasedItemName;
-                var item = DB.GetDBItem(itemName) as PurchasebleItemInfo;
+                var item = DB.GetDBItem(purchasedItemName) as PurchasebleItemInfo;
                 if (item != null)
                     item.IsBought = true;
             }
@@ -368,7 +361,7 @@ public class UserProfile : MonoBehaviour
     }
 
     /// <summary>
-    /// IsReady is never set to true in these files, so CreateOrLoad always calls Load.
+    /// IsReady is never set to true, so CreateOrLoad always calls Load.
     /// </summary>
     void Awake()
     {
