@@ -76,7 +76,6 @@ public class AppModules : MonoBehaviour {
             if (g!=null){
                 g.transform.parent = transform;
                 g.gameObject.name = item.name;
-            }else{
             }
         }
         IsReady=true;

@@ -37,8 +37,8 @@ public class GUIFinishFrame : NGUIFrame
     public override void OnShow(object arg = null)
     {
         var ride = FindObjectOfType<Ride>();
-        var uu = arg as GamePlayer[];
-        table.ForceUpdate(uu);
+        var players = arg as GamePlayer[];
+        table.ForceUpdate(players);
 
         var winned = ride.isLocalPlayerWinner();
         // Second place is read from finishPosition 2 on the local player.
@@ -57,12 +57,12 @@ public class GUIFinishFrame : NGUIFrame
         {
             // Second place gets only the first reward entry at half its amount, e.g. 100 becomes
             // 50; other entries are dropped.
-            var l1 = new List<PriceResourceData>();
+            var secondPlaceRewards = new List<PriceResourceData>();
             PriceResourceData p;
             p.resource = dataRewards[0].resource;
             p.amount = dataRewards[0].amount / 2f;
-            l1.Add(p);
-            dataRewards = l1.ToArray();
+            secondPlaceRewards.Add(p);
+            dataRewards = secondPlaceRewards.ToArray();
         }
         else
 		 {
@@ -95,8 +95,8 @@ public class GUIFinishFrame : NGUIFrame
 
     public void G_NextLevel()
     {
-        var currentLl = StoryLineLevelInfo.GetCurrentLevel();
-        var nextLevel = currentLl.nextLevel;
+        var currentLevel = StoryLineLevelInfo.GetCurrentLevel();
+        var nextLevel = currentLevel.nextLevel;
         if (nextLevel != null)
         {
             nextLevel.PlayLevel(false);

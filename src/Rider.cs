@@ -37,13 +37,13 @@ public class Rider : MonoBehaviour
         }
 
         
-        var rider = avatarInfo.Create();
+        var avatar = avatarInfo.Create();
         // Parenting to the mount point with unit scale and zero local position places the model on
         // the seat.
-        rider.transform.parent = mountPoint;
-        rider.transform.localScale = Vector3.one;
-        rider.transform.localPosition = Vector3.zero;
-        ikSolver = rider.GetComponent<RiderKinematicsController>();
+        avatar.transform.parent = mountPoint;
+        avatar.transform.localScale = Vector3.one;
+        avatar.transform.localPosition = Vector3.zero;
+        ikSolver = avatar.GetComponent<RiderKinematicsController>();
         ikSolver.Init();
         isDead = false;
     }

@@ -41,7 +41,7 @@ public class TJMonetizationModule : MonoBehaviour
             {
                 // Online, the item is queued and only marked purchased when the spend response
                 // arrives with the new balance.
-                Tapjoy.SpendCurrency((int)Mathf.RoundToInt(price));
+                Tapjoy.SpendCurrency(Mathf.RoundToInt(price));
                 productsToPurchase.Add(item);
             }
 
@@ -150,9 +150,6 @@ public class TJMonetizationModule : MonoBehaviour
         {
             Tapjoy.Connect();
         }
-        else
-        {
-        }
     }
 
 
@@ -224,8 +221,8 @@ public class TJMonetizationModule : MonoBehaviour
         // unreconciled.
         if (currAmount > balance)
         {
-            int dPrice = currAmount - balance;
-            Tapjoy.AwardCurrency(dPrice); // Award to tapjoy balance 
+            int surplus = currAmount - balance;
+            Tapjoy.AwardCurrency(surplus); // Award to tapjoy balance 
             // Marks the next award response as the sync so the local amount is not added twice.
             syncAward = true;
         }
