@@ -112,13 +112,11 @@ public class Boyansy2DBody : MonoBehaviour
             avarage /= wateredPoints.Count;
 
             // Each submerged point adds an equal share of mass; 3 of 9 points with mass 9 gives 3.
-            float submergedVolume = (Density * Volume / points.Count) * wateredPoints.Count;
+            float submergedMass = (Density * Volume / points.Count) * wateredPoints.Count;
             // Force grows with the depth of the submerged centroid below the surface.
             float levelFactor = Mathf.Abs(waterLevelPoint.position.y - avarage.y);
 
-            Vector2 plusF = (-Physics2D.gravity) * submergedVolume * levelFactor * parentWater.WaterDensity * 0.76f;
-
-            Vector2 resultantForce = plusF;
+            Vector2 resultantForce = (-Physics2D.gravity) * submergedMass * levelFactor * parentWater.WaterDensity * 0.76f;
 
             rigidBody.AddForceAtPosition(resultantForce, avarage, ForceMode2D.Force);
 

@@ -40,13 +40,13 @@ public class Boyansy3DBody : MonoBehaviour
                     {
                         // The half-cell offset puts each point at a cell centre: a 3 m bound with
                         // 3 sectors gives 0.5, 1.5, 2.5 from min.
-                        var localX = bounds.min.x + (bounds.size.x / numBodySectors) * (0.5f + x);
-                        var localY = bounds.min.y + (bounds.size.y / numBodySectors) * (0.5f + y);
-                        var localZ = bounds.min.z + (bounds.size.z / numBodySectors) * (0.5f + z);
+                        var worldX = bounds.min.x + (bounds.size.x / numBodySectors) * (0.5f + x);
+                        var worldY = bounds.min.y + (bounds.size.y / numBodySectors) * (0.5f + y);
+                        var worldZ = bounds.min.z + (bounds.size.z / numBodySectors) * (0.5f + z);
 
                         // Stored in local space so the points follow the body as it moves and
                         // turns.
-                        var localPoint = transform.InverseTransformPoint(new Vector3(localX, localY, localZ));
+                        var localPoint = transform.InverseTransformPoint(new Vector3(worldX, worldY, worldZ));
                         points.Add(localPoint);
                     }
                 }
@@ -88,8 +88,6 @@ public class Boyansy3DBody : MonoBehaviour
         foreach (var point in points)
         {
             Vector3 worldPoint = transform.TransformPoint(point);
-            Vector3 linePoint = waterLevelPoint.position;
-
             if (worldPoint.y < waterLevelPoint.position.y)
             {
                 pointsInWater.Add(worldPoint);
@@ -112,20 +110,18 @@ public class Boyansy3DBody : MonoBehaviour
             // means one third of each.
             float bodyArchVolume = (Volume / points.Count) * pointsInWater.Count;
             float bodyArchMass = (rigidBody.mass / points.Count) * pointsInWater.Count;
-            float zOffset = Mathf.Abs(waterLevelPoint.position.y - averageCenterInWater.y);
-            float Fg = 9.81f * Volume * parentWater.WaterDensity;
-            float Fgg = 9.81f * bodyArchMass;
-            float Fggg = 9.81f * bodyArchVolume * parentWater.WaterDensity;
+            float gravityForce = 9.81f * bodyArchMass;
+            float buoyancyForce = 9.81f * bodyArchVolume * parentWater.WaterDensity;
 
-            float delta = Mathf.Abs(Fggg - Fgg);
+            float delta = Mathf.Abs(buoyancyForce - gravityForce);
             // Net forces within 350 N drop the lift, so only gravity of the submerged share acts,
             // giving a slight sink.
             if (delta <= 350f)
             {
-                Fggg = 0f;
+                buoyancyForce = 0f;
             }
 
-            var forceVector = ((Fggg - Fgg) * Vector3.up * 0.975f);
+            var forceVector = ((buoyancyForce - gravityForce) * Vector3.up * 0.975f);
 
             this.rigidBody.AddForceAtPosition(forceVector, averageCenterInWater, ForceMode.Force);
             // Damping scales with the fixed step rate, since it runs once per physics step while

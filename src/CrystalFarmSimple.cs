@@ -32,20 +32,19 @@ public class CrystalFarmSimple: MonoBehaviour {
     void OnEndRace(List<GamePlayer> playerList)
     {
         // The race count is kept in PlayerPrefs, so it carries over between sessions.
-        int m_RaceCount = PlayerPrefs.GetInt("RaceCount", 0);
+        int raceCount = PlayerPrefs.GetInt("RaceCount", 0);
 
         // The counter runs from 0 to 5. The interstitial shows when it is already 5, which is
         // every sixth finished race, and then the counter resets.
-        if (m_RaceCount > 4)
+        if (raceCount > 4)
         {
             PlayerPrefs.SetInt("RaceCount", 0);
 
-            AdManager manager = AdManager.instance;
-            manager.ShowInterstitial();
+            AdManager.instance.ShowInterstitial();
         }
         else {
-            m_RaceCount++;
-            PlayerPrefs.SetInt("RaceCount",m_RaceCount); }
+            raceCount++;
+            PlayerPrefs.SetInt("RaceCount",raceCount); }
 
 
     }

@@ -130,20 +130,20 @@ public class PlayerCustomisation : MonoBehaviour {
     public void SetRider(RiderInfo info)
     {
         currentRider = info;
-        var oldInfo = riderCustomizationPoint.GetComponentInChildren<RiderCustomization>();
+        var oldPreview = riderCustomizationPoint.GetComponentInChildren<RiderCustomization>();
 
-        if (oldInfo != null)
+        if (oldPreview != null)
         {
-            DestroyImmediate(oldInfo.gameObject);
+            DestroyImmediate(oldPreview.gameObject);
         }
 
         // Info must not be null; Create is called on it directly.
-        var newInfo = currentRider.Create("Customization");
+        var newPreview = currentRider.Create("Customization");
 
-        newInfo.transform.parent = riderCustomizationPoint;
-        newInfo.transform.localScale = Vector3.one;
-        newInfo.transform.localPosition = Vector3.zero;
-        newInfo.transform.localRotation = Quaternion.identity;
+        newPreview.transform.parent = riderCustomizationPoint;
+        newPreview.transform.localScale = Vector3.one;
+        newPreview.transform.localPosition = Vector3.zero;
+        newPreview.transform.localRotation = Quaternion.identity;
     }
 
 
@@ -152,19 +152,19 @@ public class PlayerCustomisation : MonoBehaviour {
 
         currentJet = info;
 
-        var oldInfo = jetCustomisationPoint.GetComponentInChildren<JetSkiCustomization>();
+        var oldPreview = jetCustomisationPoint.GetComponentInChildren<JetSkiCustomization>();
 
-        if (oldInfo != null)
+        if (oldPreview != null)
         {
-            DestroyImmediate(oldInfo.gameObject);
+            DestroyImmediate(oldPreview.gameObject);
         }
 
-        var newInfo = currentJet.Create("Customization");
+        var newPreview = currentJet.Create("Customization");
 
-        newInfo.transform.parent = jetCustomisationPoint;
-        newInfo.transform.localScale = Vector3.one;
-        newInfo.transform.localPosition = Vector3.zero;
-        newInfo.transform.localRotation = Quaternion.identity;
+        newPreview.transform.parent = jetCustomisationPoint;
+        newPreview.transform.localScale = Vector3.one;
+        newPreview.transform.localPosition = Vector3.zero;
+        newPreview.transform.localRotation = Quaternion.identity;
     }
 
 
