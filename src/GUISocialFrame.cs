@@ -8,16 +8,16 @@ using GameAnalyticsSDK;
 public class GUISocialFrame : NGUIFrame
 {
     [SerializeField]
-    UnityEngine.GameObject activeSocialRoot;
+    GameObject activeSocialRoot;
 
     [SerializeField]
-    UnityEngine.GameObject activeSocialButtonsRoot;
+    GameObject activeSocialButtonsRoot;
 
     [SerializeField]
-    UnityEngine.GameObject facebookRoot;
+    GameObject facebookRoot;
 
     [SerializeField]
-    UnityEngine.GameObject facebookButtonsRoot;
+    GameObject facebookButtonsRoot;
 
     FaceBookSocial facebookPlatform;
     GoogleSocial googleplayPlatform;

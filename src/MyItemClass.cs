@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
 
@@ -41,9 +42,9 @@ public class ILockable : DBItem, ICompletable
                 return true;
             }
             if (!Any){
-                return System.Linq.Enumerable.All(lockItems, l=>l.IsCompleted());
+                return lockItems.All(l=>l.IsCompleted());
             }
-            return System.Linq.Enumerable.Any(lockItems, l=>l.IsCompleted());
+            return lockItems.Any(l=>l.IsCompleted());
         }
     }
 

@@ -58,14 +58,13 @@ public class PlayerResourcesInfo : DBItem
     }
 
     public float GetFullRestoreTime(){
-        float f = maxValue-resourceAmount;
-        return lastTimeUsed.Minute+restoreOneUnitTime*f;
+        float missingUnits = maxValue-resourceAmount;
+        return lastTimeUsed.Minute+restoreOneUnitTime*missingUnits;
     }
 
     public float unitsToRestore(DateTime t){
-        float f = (float)t.Subtract(lastTimeUsed).TotalMinutes;
-        f = f/restoreOneUnitTime;
-        return f;
+        float elapsedMinutes = (float)t.Subtract(lastTimeUsed).TotalMinutes;
+        return elapsedMinutes/restoreOneUnitTime;
     }
 
     /// <summary>
@@ -79,13 +78,9 @@ public class PlayerResourcesInfo : DBItem
 			return;
 		}
 
-        TimeSpan ts = DateTime.Now.Subtract(lastTimeUsed);
-        double mins = ts.TotalMinutes;
-        float r = (float)mins;
-        float divider = restoreOneUnitTime;
-        if (r>= restoreOneUnitTime){
-            float tur = r/divider;
-            resourceAmount += tur;
+        float elapsedMinutes = (float)DateTime.Now.Subtract(lastTimeUsed).TotalMinutes;
+        if (elapsedMinutes>= restoreOneUnitTime){
+            resourceAmount += elapsedMinutes/restoreOneUnitTime;
             if (resourceAmount>maxValue){
                 resourceAmount = maxValue;
             }

@@ -26,9 +26,9 @@ public class ResourceListner : MonoBehaviour
     }
 
     /// <summary>
-    /// arg3 is the shortfall from canRide, shown as the popup text.
+    /// The shortfall from canRide is shown as the popup text.
     /// </summary>
-    void OnNoFuel(StoryLineLevelInfo arg1, PriceResourceData arg2, float arg3)
+    void OnNoFuel(StoryLineLevelInfo arg1, PriceResourceData arg2, float shortfall)
     {
         Debug.Log(">> ResListner try show popup window!");
 
@@ -38,7 +38,7 @@ public class ResourceListner : MonoBehaviour
         }
 
         var title = "Encificient Fuel";
-        var content = string.Format("{0}", arg3.ToString());
+        var content = shortfall.ToString();
 
         GUIHelperBasic.showPopUpMessage(this.fuelPopup, title, content);
     }

@@ -14,9 +14,9 @@ public class RiderRagdoll : MonoBehaviour
 	    
 	}
 	
-    public void AddForce(Vector3 force, ForceMode m)
+    public void AddForce(Vector3 force, ForceMode mode)
     {
-        ragdollBody.AddForce(force, m);
+        ragdollBody.AddForce(force, mode);
     }
 
 }

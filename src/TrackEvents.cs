@@ -14,8 +14,7 @@ public class TrackEvents : MonoBehaviour
     {
         if (winFinishSound != null)
         {
-            Vector3 views = obj.playerJetSki.transform.position;
-            AudioSource.PlayClipAtPoint(winFinishSound, views, 0.95f);
+            AudioSource.PlayClipAtPoint(winFinishSound, obj.playerJetSki.transform.position, 0.95f);
         }
 
     }
@@ -24,8 +23,7 @@ public class TrackEvents : MonoBehaviour
     {
         if (failFinishSound != null)
         {
-            Vector3 views = obj.playerJetSki.transform.position;
-            AudioSource.PlayClipAtPoint(failFinishSound, views, 0.95f);
+            AudioSource.PlayClipAtPoint(failFinishSound, obj.playerJetSki.transform.position, 0.95f);
         }
 
     }
