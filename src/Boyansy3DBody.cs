@@ -25,7 +25,7 @@ public class Boyansy3DBody : MonoBehaviour
     private void FindPoints()
     {
         points.Clear();
-        var collider = (Collider)GetComponent(typeof(Collider));
+        var collider = GetComponent<Collider>();
         var bounds = collider.bounds;
 
         // Without a pointsRoot the bounds are split into numBodySectors cubed cells; 3 gives 27
@@ -72,7 +72,7 @@ public class Boyansy3DBody : MonoBehaviour
 
     void Start()
     {
-        rigidBody = (Rigidbody)GetComponent(typeof(Rigidbody));
+        rigidBody = GetComponent<Rigidbody>();
         FindPoints();
     }
 

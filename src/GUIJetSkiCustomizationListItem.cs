@@ -56,7 +56,7 @@ public class GUIJetSkiCustomizationListItem : GUIListItem
 
     public void G_Select()
     {
-        PlayerCustomisation model = ((PlayerCustomisation)GameObject.FindObjectOfType(typeof(PlayerCustomisation)));
+        PlayerCustomisation model = GameObject.FindObjectOfType<PlayerCustomisation>();
         // The model shows the jet ski even when it is locked, so it can be previewed before
         // buying.
         model.SetJetSki(jetSkiInfo);

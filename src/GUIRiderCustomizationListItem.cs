@@ -58,7 +58,7 @@ public class GUIRiderCustomizationListItem : GUIListItem
 
     public void G_Select()
     {
-        PlayerCustomisation model = ((PlayerCustomisation)GameObject.FindObjectOfType(typeof(PlayerCustomisation)));
+        PlayerCustomisation model = GameObject.FindObjectOfType<PlayerCustomisation>();
         // The model shows the rider even when locked, so it can be previewed before buying.
         model.SetRider(riderInfo);
         // The inverse of the lock rule in UpdateItem.

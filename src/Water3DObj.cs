@@ -53,7 +53,7 @@ public class Water3DObj : MonoBehaviour
     void OnDrawGizmos()
     {
         Gizmos.color = Color.blue;
-        var collider = (BoxCollider)GetComponent(typeof(BoxCollider));
+        var collider = GetComponent<BoxCollider>();
 
         var min = collider.bounds.min;
         var max = collider.bounds.max;
