@@ -48,9 +48,7 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T o) where T : Object { return (T)Instantiate((Object)o); }
 
-        public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-
-        public static Object FindObjectOfType(Type t) { return FindObjectsOfType(t).FirstOrDefault(); }
+        public static T FindObjectOfType<T>() where T : Object { return FindObjectsOfType<T>().FirstOrDefault(); }
 
         public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
 
